@@ -272,6 +272,15 @@ namespace LorreRel
         public PointF CenterPoint { get; set; }
         public SizeF OverlaySize { get; set; }
         public bool Selected { get; set; }
+        /// <summary>
+        /// The name of the image file the overlay was made from; lists show it.
+        /// </summary>
+        public string ImageName { get; set; }
+
+        public override string ToString()
+        {
+            return ImageName;
+        }
 
         #endregion properties
 
@@ -398,6 +407,14 @@ namespace LorreRel
             // carry only single precision.
             get { return (float)(Angle * Math.PI / 180.0); }
             set { Angle = (float)(value * 180.0 / Math.PI); }
+        }
+
+        /// <summary>
+        /// Draws the overlay keeping its white; the print preview and the printer decide about white.
+        /// </summary>
+        public void Draw(Graphics graph, SelvaLix.Types.Rendering.RenderScalingInfo scalingInfo, bool isPrint, bool simulatePrint)
+        {
+            Draw(graph, scalingInfo, isPrint, simulatePrint, true);
         }
 
         /// <summary>
@@ -739,6 +756,7 @@ namespace LorreRel
             temp.Selected = Selected;
             temp.FlippedHorizontal = FlippedHorizontal;
             temp.LockAspectRatio = LockAspectRatio;
+            temp.ImageName = ImageName;
 
             return temp;
         }

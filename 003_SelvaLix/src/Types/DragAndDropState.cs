@@ -1,0 +1,13 @@
+namespace SelvaLix.Types
+{
+	public enum DragAndDropState
+	{
+		None,
+		Move,
+		Rotate,
+		Resize,
+		Mask,
+		Pan,
+		OverlayResize = Resize
+	}
+}

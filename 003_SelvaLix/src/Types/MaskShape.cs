@@ -1,0 +1,12 @@
+namespace SelvaLix.Types
+{
+	public enum MaskShape
+	{
+		Ellipse,
+		Rectangle,
+		Ellispse = Ellipse,
+		oval = Ellipse,
+		Rectangular = Rectangle,
+		rectangle = Rectangle
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the scale mode of Lyquidity.UtilityLibrary's ruler control (not served by any
+// registry): the names that the program uses.
+namespace Lyquidity.UtilityLibrary.Controls
+{
+	public enum enumScaleMode
+	{
+		smInches
+	}
+}

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using DradaBex;
 using SelvaLix.Code;
-using SelvaLix.EP70SORT.DataStructure;
 using SelvaLix.Types;
 using AlroNor;
 using DSLab;

@@ -29,6 +29,12 @@ namespace AlroNor
 
         // constructor
         /////////////////////////////////////////////////////////////////////////////////////
+        /// <summary>
+        /// A device without hardware: nothing is enumerated and FilterInfo stays null.
+        /// </summary>
+        public CaptureDevice() {
+        }
+
         public CaptureDevice(string moniker) {
 
             // Stays false until the worker thread has connected and started the graph.
@@ -88,7 +94,7 @@ namespace AlroNor
         /// reference.
         /// </summary>
         private void Filter_Dispose() {
-            if (filter != null)
+            if (filter != null && Marshal.IsComObject(filter))
                 Marshal.ReleaseComObject(filter);
             filter = null;
         }
@@ -194,11 +200,47 @@ namespace AlroNor
         /////////////////////////////////////////////////////////////////////////////////////
         public CxFilterInfo FilterInfo { get; set; }
 
+        public bool DebugFlag;
+        public bool calibrating { get; set; }
+        public bool IsUSB30 { get; private set; }
+        public bool provideAutoFocus { get; private set; }
+
+        /// <summary>
+        /// The camera model; the model classes override it.
+        /// </summary>
+        public virtual CameraType type { get { return CameraType.Unknown; } }
+
+        /// <summary>
+        /// Chooses the largest video and still formats. A still larger than Full HD only comes
+        /// over USB 3.0, and the focus can be set when the camera answers for it. False when the
+        /// device has no video or no still formats.
+        /// </summary>
+        public bool InitializeDevice() {
+            if (CaptureFormatInfoList == null || CaptureFormatInfoList.Count == 0 || StillFormatInfoList == null || StillFormatInfoList.Count == 0)
+                return false;
+
+            VideoFormatInfo = CaptureFormatInfoList.OrderBy(f => f.VideoSize.Width * f.VideoSize.Height).Last();
+            SnapshotFormatInfo = StillFormatInfoList.OrderBy(f => f.VideoSize.Width * f.VideoSize.Height).Last();
+            IsUSB30 = SnapshotFormatInfo.VideoSize.Width * SnapshotFormatInfo.VideoSize.Height > 1920 * 1080;
+
+            int value = 0, flag = 0;
+            provideAutoFocus = GetCameraProperty(CameraControlProperty.Focus, ref value, ref flag);
+            return true;
+        }
+
 
         // Start capture
         // Not to block the capture, use thread
         /////////////////////////////////////////////////////////////////////////////////////
         public bool CameraReady { get; private set; }
+        public bool CameraReadySoft { get { return CameraReady; } }
+
+        /// <summary>
+        /// The graph is running: false once the device is lost, has failed or was stopped.
+        /// </summary>
+        public bool CameraReadyHard { get { return CameraReady && Camera_IsRunning; } }
+
+        private Thread th;
 
         /// <summary>
         /// capStop is cleared before the thread starts so the worker loop does not stop at once.
@@ -207,10 +249,17 @@ namespace AlroNor
         public void CaptureStart() {
             capStop = false;
             lock (sync) {
-                Thread th = new Thread(this.ThreadWorker);
+                th = new Thread(this.ThreadWorker);
                 th.Name = DeviceMoniker;
                 th.Start();
             }
+        }
+
+        /// <summary>
+        /// Waits up to 5 seconds for the last started worker to end.
+        /// </summary>
+        public bool WaitToFinishThread() {
+            return th == null || th.Join(5000);
         }
 
 
@@ -238,6 +287,11 @@ namespace AlroNor
         public bool snapshotTrigger;
 
         /// <summary>
+        /// Set by the caller while it waits for a still; cleared when a still has arrived.
+        /// </summary>
+        public bool Snapshooting { get; set; }
+
+        /// <summary>
         /// Snapshots inside the first 4 seconds are dropped, e.g. a trigger 2.5 s after start
         /// raises no event.
         /// </summary>
@@ -250,6 +304,7 @@ namespace AlroNor
 
         public event VideoSourceErrorEventHandler VideoSourceError;
         public event DeviceLostHandler DeviceLost;
+        public event Action RetryToConnect;
 
         /// <summary>
         /// Raised from the worker thread; DeviceLost must have a handler or this throws inside the
@@ -257,6 +312,8 @@ namespace AlroNor
         /// </summary>
         private void OnDeviceLost() {
             DeviceLost(this);
+            // On another thread, since the handler waits for this worker to end.
+            ThreadPool.QueueUserWorkItem(state => RetryToConnect?.Invoke());
         }
 
 
@@ -313,6 +370,7 @@ namespace AlroNor
             BufferIndex = f;
 
             OnGetSnapshot(newBitmap);
+            Snapshooting = false;
             newBitmap.Dispose();
         }
 
@@ -490,7 +548,7 @@ namespace AlroNor
         // DS Basic
 
         /////////////////////////////////////////////////////////////////////////////////////
-        private bool Camera_Connected { get { return (bool)(Graph != null); } }
+        public bool Camera_Connected { get { return (bool)(Graph != null); } }
 
 
         /////////////////////////////////////////////////////////////////////////////////////
@@ -600,13 +658,13 @@ namespace AlroNor
 
             // VideoControl is the Source object cast, so Source and VideoControl refer to one COM
             // object.
-            if (CameraControl != null) Marshal.ReleaseComObject(CameraControl); CameraControl = null;
-            if (VideoControl != null) Marshal.ReleaseComObject(VideoControl); VideoControl = null;
-            if (Source != null) Marshal.ReleaseComObject(Source); Source = null;
-            if (VideoGrabberBase != null) Marshal.ReleaseComObject(VideoGrabberBase); VideoGrabberBase = null;
-            if (SnapshotGrabberBase != null) Marshal.ReleaseComObject(SnapshotGrabberBase); SnapshotGrabberBase = null;
-            if (Builder != null) Marshal.ReleaseComObject(Builder); Builder = null;
-            if (Graph != null) Marshal.ReleaseComObject(Graph); Graph = null;
+            if (CameraControl != null && Marshal.IsComObject(CameraControl)) Marshal.ReleaseComObject(CameraControl); CameraControl = null;
+            if (VideoControl != null && Marshal.IsComObject(VideoControl)) Marshal.ReleaseComObject(VideoControl); VideoControl = null;
+            if (Source != null && Marshal.IsComObject(Source)) Marshal.ReleaseComObject(Source); Source = null;
+            if (VideoGrabberBase != null && Marshal.IsComObject(VideoGrabberBase)) Marshal.ReleaseComObject(VideoGrabberBase); VideoGrabberBase = null;
+            if (SnapshotGrabberBase != null && Marshal.IsComObject(SnapshotGrabberBase)) Marshal.ReleaseComObject(SnapshotGrabberBase); SnapshotGrabberBase = null;
+            if (Builder != null && Marshal.IsComObject(Builder)) Marshal.ReleaseComObject(Builder); Builder = null;
+            if (Graph != null && Marshal.IsComObject(Graph)) Marshal.ReleaseComObject(Graph); Graph = null;
         }
 
         ////////////////////////////////////////////////////////////////////////
@@ -634,7 +692,7 @@ namespace AlroNor
             lock (sync) {
                 object filter = Axi.CreateFilterFromMoniker(FilterInfo.MonikerString);
                 result = ((IAMCameraControl)filter).Set(property, value, flag) >= 0;
-                Marshal.ReleaseComObject(filter);
+                if (Marshal.IsComObject(filter)) Marshal.ReleaseComObject(filter);
             }
             return result;
         }
@@ -645,7 +703,7 @@ namespace AlroNor
             lock (sync) {
                 object filter = Axi.CreateFilterFromMoniker(FilterInfo.MonikerString);
                 result = ((IAMCameraControl)filter).Get(property, ref value, ref flag) >= 0;
-                Marshal.ReleaseComObject(filter);
+                if (Marshal.IsComObject(filter)) Marshal.ReleaseComObject(filter);
             }
             return result;
         }

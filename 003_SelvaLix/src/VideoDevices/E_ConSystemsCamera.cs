@@ -12,6 +12,11 @@ namespace SelvaLix.VideoDevices
 
         protected char[] deviceMonikerArray;
 
+        public E_ConSystemsCamera()
+        {
+
+        }
+
         /// <summary>
         /// The moniker is passed unchanged to the base capture device.
         /// </summary>

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
+using SelvaLix.Printers.GT3;
 
 namespace SelvaLix.Code
 {

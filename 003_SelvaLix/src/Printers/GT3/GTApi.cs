@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
-namespace SelvaLix
+namespace SelvaLix.Printers.GT3
 {
 	/// <summary>
 	/// Field order and Pack=1 must match the native option struct byte for byte; reordering,

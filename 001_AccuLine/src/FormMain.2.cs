@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using DSLab;
 using SelvaLix.Code;
-using ASUndoManagement.Interfaces;
 using ASUndoManagement.Types.UndoActions;
 using DradaBex;
 using DradaBex.Custom;

@@ -11,24 +11,15 @@ using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
 using SelvaLix;
 using SelvaLix.Code;
-using SelvaLix.Drawings;
 using SelvaLix.Imaging;
-using SelvaLix.Interfaces;
 using SelvaLix.Printers;
-using SelvaLix.Printers.Mimaki;
-using SelvaLix.Printers.Roland;
-using SelvaLix.Printers.Roland.UV;
-using SelvaLix.Printers.Roland.UV.Algorithms;
-using SelvaLix.Printers.Simulators;
 using SelvaLix.Types;
 using SelvaLix.Types.Interfaces;
 using DradaBex;
 using DradaBex.Custom;
 using ASDetectionFeatures.DetectionFeatures.GTSeries;
 using LorreRel;
-using ASUndoManagement.Managers;
 using ASUndoManagement.Types.UndoActions;
-using DirectShowLib;
 using AccuLine.Properties;
 
 namespace AccuLine

@@ -2,28 +2,21 @@ using System;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using AlroNor.Code;
 using SelvaLix.Code;
 using System.Drawing;
-using ASWrappers.Code;
 using LorreRel;
 using AccuLine.Properties;
 using DradaBex;
 using ASUndoManagement.Types.UndoActions;
-using ASUndoManagement.Types.Undo;
-using PrintEngineHead;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using AccuLineApi;
-using AccuLine.UserControls;
-using PrintEngineHead.Code;
 using SelvaLix.Types;
 using SelvaLix.Types.Interfaces;
 using System.Threading;
 using System.Security.Principal;
 using System.Security.AccessControl;
-using SelvaLix.Interfaces;
 
 
 namespace AccuLine

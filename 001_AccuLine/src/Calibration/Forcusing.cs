@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using SelvaLix.Types;
-using SelvaLix.Code.Classes;
 
 namespace AccuLine.Calibration
 {

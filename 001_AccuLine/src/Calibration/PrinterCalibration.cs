@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using SelvaLix.Code.Classes;
 using SelvaLix.Code;
 using static SelvaLix.Code.Common;
-using SelvaLix.UX.Controls;
 using SelvaLix.Printers;
 using ASDetectionFeatures.DetectionFeatures.GTSeries;
 using SelvaLix.Types;

@@ -131,7 +131,7 @@ namespace AccuLine.Tests
 		{
 			GT300AlignmentFeatureSet fs = new GT300AlignmentFeatureSet { CalibrationChessboardWidth = 10, CalibrationChessboardHeight = 8 };
 
-			// The mat flat at 40 pixels an inch (area corner at 40, 40): marks, and the 10x8 board of inch squares in the middle.
+			// The mat flat at 40 pixels an inch (area corner at 40, 40): marks, and the 10x8 board of half-inch squares in the middle.
 			Bitmap flat = new Bitmap(1040, 1040);
 			using (Graphics g = Graphics.FromImage(flat))
 			{
@@ -142,7 +142,7 @@ namespace AccuLine.Tests
 				for (int x = 0; x < 10; x++)
 					for (int y = 0; y < 8; y++)
 						if ((x + y) % 2 == 0)
-							g.FillRectangle(Brushes.Black, 7 + x, 8 + y, 1, 1);
+							g.FillRectangle(Brushes.Black, 9.5f + x / 2f, 10 + y / 2f, 0.5f, 0.5f);
 			}
 			Point2f[] flatCorners = { new Point2f(0, 0), new Point2f(1040, 0), new Point2f(1040, 1040), new Point2f(0, 1040) };
 			Point2f[] seen = { new Point2f(150, 60), new Point2f(1130, 110), new Point2f(1200, 900), new Point2f(90, 860) };

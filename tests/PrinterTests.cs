@@ -91,12 +91,12 @@ namespace AccuLine.Tests
 		public void ChessboardIsPrintedFromItsFile()
 		{
 			Assert.Equal((int)ErrorCode.OK, manager.PrintChessboard("Left"));
-			// Squares of 0.6 inch (360 pixels) from 300,300, the first one black.
-			Assert.Equal(Color.FromArgb(0, 0, 0), Pixel(480, 480));
-			Assert.Equal(Color.FromArgb(255, 255, 255), Pixel(840, 480));
-			Assert.Equal(Color.FromArgb(255, 255, 255), Pixel(480, 840));
-			Assert.Equal(Color.FromArgb(0, 0, 0), Pixel(3420, 2520));
-			Assert.Equal(Color.FromArgb(255, 255, 255), Pixel(3960, 2520));
+			// Half-inch squares (300 pixels) centred on the 7x8 platen, from 600,1350, the first one black.
+			Assert.Equal(Color.FromArgb(0, 0, 0), Pixel(750, 1500));
+			Assert.Equal(Color.FromArgb(255, 255, 255), Pixel(1050, 1500));
+			Assert.Equal(Color.FromArgb(255, 255, 255), Pixel(750, 1800));
+			Assert.Equal(Color.FromArgb(0, 0, 0), Pixel(3150, 3300));
+			Assert.Equal(Color.FromArgb(255, 255, 255), Pixel(3450, 3300));
 		}
 
 		[Fact]

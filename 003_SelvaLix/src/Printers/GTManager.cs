@@ -106,8 +106,8 @@ namespace SelvaLix.Printers
 		}
 
 		/// <summary>
-		/// Prints chessboard.pbm from the program's folder, squares of 0.6 inch half an inch in from
-		/// the platen's corner (the rectangle in 1/200 inch, as for Print).
+		/// Prints chessboard.pbm (10 x 7 squares) from the program's folder with half-inch squares,
+		/// centred on the platen as the calibration expects it (the rectangle in 1/200 inch, as for Print).
 		/// </summary>
 		public int PrintChessboard(string printerName)
 		{
@@ -116,7 +116,9 @@ namespace SelvaLix.Printers
 			{
 				return (int)ErrorCode.ERR_NOT_CHESSFILE;
 			}
-			return GTApi.PrintFile(printerName, option, new Rectangle(100, 100, 1200, 840), chessFile);
+			// The platen's inches are in its name, e.g. SIZE_16_X_18.
+			string[] inches = GetPlatenSize().ToString().Split('_');
+			return GTApi.PrintFile(printerName, option, new Rectangle(int.Parse(inches[1]) * 100 - 500, int.Parse(inches[3]) * 100 - 350, 1000, 700), chessFile);
 		}
 	}
 }

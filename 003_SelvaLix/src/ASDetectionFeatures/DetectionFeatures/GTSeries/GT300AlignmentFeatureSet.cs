@@ -21,13 +21,13 @@ namespace ASDetectionFeatures.DetectionFeatures.GTSeries
 	/// and its offset puts it in the middle of the largest (24x24) area.
 	/// Printer coordinates are inches from the upper left of the 24x24 area. The mat has an L mark at
 	/// each corner of that area (the mark's outer corner on the area's corner, its arms along the
-	/// edges); the calibration chessboard is printed with one-inch squares, centred on the area.
+	/// edges); the calibration chessboard is printed with half-inch squares, centred on the area.
 	/// </summary>
 	public class GT300AlignmentFeatureSet
 	{
 		private const float UnitsPerInch = 200f;
 		private const float AreaInches = 24f;
-		private const double SquareInches = 1;
+		private const double SquareInches = 0.5;
 
 		#region Areas
 

@@ -520,7 +520,13 @@ namespace LorreRel
             // swap and the lower-right corner takes the lower-left slot, which mirrors the image
             // without changing its rotation.
             PointF[] destPoints = FlippedHorizontal ? new PointF[] { imageCorners[2], imageCorners[0], imageCorners[4] } : new PointF[] { imageCorners[0], imageCorners[2], imageCorners[6] };
+            // Mono's GDI+ (libgdiplus) draws an image at points without the graphics transform, so
+            // the points are given already transformed.
+            Matrix worldTransform = graph.Transform;
+            worldTransform.TransformPoints(destPoints);
+            graph.ResetTransform();
             graph.DrawImage(imgToDraw, destPoints, SourceRect, GraphicsUnit.Pixel, imageAttr);
+            graph.Transform = worldTransform;
             imageAttr.Dispose();
 
             if (Selected && !isPrint)

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using AccuLineApi.Remoting;
+
+namespace AccuLineExamples
+{
+    /// <summary>
+    /// What another program does to have a running AccuLine take a snapshot into a folder
+    /// (snapshot.jpg, and with info also snap_info.json): SnapshotClient.exe folder [first]
+    /// </summary>
+    class SnapshotClient
+    {
+        static void Main(string[] args)
+        {
+            string folder = args.Length > 0 ? args[0] : Environment.CurrentDirectory;
+            bool first = args.Length > 1 && bool.Parse(args[1]);
+
+            IpcClientChannel channel = new IpcClientChannel();
+            // ensureSecurity false: Mono refuses true for its IPC channels; on Windows the server's channel
+            // already admits only callers running as the same user.
+            ChannelServices.RegisterChannel(channel, false);
+            RemoteTakeSnapshot remote = (RemoteTakeSnapshot)Activator.GetObject(typeof(RemoteTakeSnapshot), "ipc://AccuLineProcess/TakeSnapshot");
+
+            // AccuLineReady gives AccuLine's state (0 idle); the snapshots give 0, or a negative error code.
+            Console.WriteLine("AccuLineReady: " + remote.AccuLineReady());
+            Console.WriteLine("TakeSnapshot: " + remote.TakeSnapshot(folder, first));
+            Console.WriteLine("TakeSnapshotWithInfo: " + remote.TakeSnapshotWithInfo(folder, first, false));
+        }
+    }
+}

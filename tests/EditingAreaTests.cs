@@ -11,12 +11,6 @@ using Xunit;
 
 namespace AccuLine.Tests
 {
-	// Alone, after the others: Mono's forms on several test threads at once, beside the alignment tests' OpenCV,
-	// now and then bring the test host down.
-	[CollectionDefinition("Editing area", DisableParallelization = true)]
-	public class EditingAreaAlone { }
-
-	[Collection("Editing area")]
 	public class EditingAreaTests
 	{
 		// The editing area with its mouse and key handlers in reach.

@@ -331,7 +331,7 @@ namespace AccuLine
 
             /* Remoting */
             GetServerChannel = new IpcServerChannel("AccuLineProcess");
-            ChannelServices.RegisterChannel(GetServerChannel, true);
+            ChannelServices.RegisterChannel(GetServerChannel, (object)GetServerChannel is ISecurableChannel);
             remObjTakeSnapshot = new RemoteTakeSnapshot();
             remObjTakeSnapshot.OnTakeSnapshot += OnTakeSnapshotFromApi;
             remObjTakeSnapshot.OnTakeSnapshotWithInfo += OnTakeSnapshotWithInfoFromApi;

@@ -8,6 +8,9 @@
  * e.g. "platen=2,resolution=0,ink=1".
  * Codes: -1 no such printer, -2 options not supported, -3 image file unreadable, -4 job file
  * not writable.
+ * Also stands for the three user32.dll calls that bring a running copy's window to the front
+ * (App.config maps user32.dll here too): no other program's window can be reached here, so
+ * each answers no (0).
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -173,3 +176,7 @@ int GT3PrintFile(const uint16_t *szPrinter, GTOPTION option, GTRECT rc, const ui
 	free(pixels);
 	return GT3ClosePrinter(job);
 }
+
+int32_t IsIconic(void *hWnd) { return 0; }
+int32_t ShowWindowAsync(void *hWnd, int32_t nCmdShow) { return 0; }
+int32_t SetForegroundWindow(void *hWnd) { return 0; }

@@ -13,7 +13,7 @@ namespace AccuLine.Tests
 {
 	public class AlignmentFeatureTests
 	{
-		private static readonly string Lens = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "See3Cam_CU130.yml");
+		private static readonly string Lens = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "See3Cam_CU130_Lens.yml");
 
 		/// <summary>
 		/// The L marks of the given corners, drawn in inches of the 24x24 area.

@@ -19,6 +19,7 @@ namespace AccuLine.Tests
 	/// <summary>
 	/// The main window, made and disposed in each test: its IPC channel and object are let go so the next one can register them.
 	/// </summary>
+	[Collection("FormMain")]
 	public class FormMainEditTests : IDisposable
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
@@ -61,7 +62,7 @@ namespace AccuLine.Tests
 			Bitmap snapshot = (Bitmap)CallOn(new AlignmentFeatureTests(), "Snapshot", new[] { 0, 1, 2 });
 
 			// What MakeImagePlatenOnly does with the camera's still.
-			Assert.Equal(0, features.FindAlignmentFeature(snapshot, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "See3Cam_CU130.yml"), gt, false, false, out AlignmentFeatureData data).code);
+			Assert.Equal(0, features.FindAlignmentFeature(snapshot, (string)typeof(AlignmentFeatureTests).GetField("Lens", Any).GetValue(null), gt, false, false, out AlignmentFeatureData data).code);
 			GT_BWData backData = new GT_BWData { SourceImage = snapshot, ResultImage = features.FindPlatenLocation(data, cal, gt, GTPrinters.GetGTManager(), false) };
 			Common.progressManager = new BackgroundWorkerProgressManager(150);
 			object[] args = { backData, false };

@@ -76,11 +76,11 @@ namespace AccuLine
         }
 
         /// <summary>
-        /// Files are taken only while Select Image could be used, that is once there is a background.
+        /// Files are taken only while Select Image can be used.
         /// </summary>
         private void FormMain_DragEnter(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.FileDrop) && ButtonSelectImage.Enabled && GTAlignmentArea.Background != null)
+            if (e.Data.GetDataPresent(DataFormats.FileDrop) && ButtonSelectImage.Enabled)
             {
                 e.Effect = DragDropEffects.Copy;
             }
@@ -312,14 +312,14 @@ namespace AccuLine
                     break;
 
                 case DragAndDropState.Resize:
-                    if (overlay != null)
+                    if (overlay != null && (overlay.CenterPoint != overlayPrevCenterPoint || new SizeF(overlay.ScalePixelsWidth, overlay.ScalePixelsHeight) != overlayPrevSize))
                     {
                         saveState(new OverlaySizeUndoAction(Tuple.Create(overlay.CenterPoint, new SizeF(overlay.ScalePixelsWidth, overlay.ScalePixelsHeight)), Tuple.Create(overlayPrevCenterPoint, overlayPrevSize), GTAlignmentArea, overlay.ID));
                     }
                     break;
 
                 case DragAndDropState.Rotate:
-                    if (overlay != null)
+                    if (overlay != null && overlay.Angle != overlayPrevAngle)
                     {
                         saveState(new OverlayAngleUndoAction(overlay.Angle, overlayPrevAngle, GTAlignmentArea, overlay.ID));
                     }
@@ -448,7 +448,9 @@ namespace AccuLine
             SelectProperties.ButtonDuplicateClick += SelectProperties_ButtonDuplicateClick;
             SelectProperties.ButtonDeleteClick += ToolStripMenuItemDelete_Click;
 
+            // The panel sets its choices when it loads, which may have happened already.
             GTAlignmentArea.Mask = new Mask();
+            SetMaskBrush(this, EventArgs.Empty);
             MaskProperties.SetButtonImages(GTAlignmentArea.DrawingAreaToImageScaleFactor);
             MaskProperties.Load += SetMaskBrush;
             MaskProperties.CustomButtonAddMaskClick += SetMaskBrush;

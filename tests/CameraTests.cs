@@ -11,6 +11,7 @@ using Xunit;
 
 namespace AccuLine.Tests
 {
+	[Collection("Camera")]
 	public class CameraTests : IDisposable
 	{
 		string imageFile = Path.Combine(Path.GetTempPath(), "camera-" + Guid.NewGuid() + ".png");

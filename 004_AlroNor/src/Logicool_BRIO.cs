@@ -14,8 +14,8 @@ namespace AlroNor
         public static int minFocusLevel = 0;
         public static int maxFocusLevel = 255;
 
-        public static string LensFileName_4K = "Logicool_BRIO_4K_Lens.yml";
-        public static string LensFileName_fullHD = "Logicool_BRIO_FullHD_Lens.yml";
+        public static string LensFileName_4K = "Logicool_BRIO_4K.yml";
+        public static string LensFileName_fullHD = "Logicool_BRIO_FullHD.yml";
 
         public Logicool_BRIO() {
         }

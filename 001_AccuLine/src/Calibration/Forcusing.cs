@@ -358,13 +358,13 @@ namespace AccuLine.Calibration
                     Mat MatGray = MatImage.Clone();
                     OpenCvSharp.Size winSize = new OpenCvSharp.Size(11, 11);
                     OpenCvSharp.Size zeroZone = new OpenCvSharp.Size(-1, -1);
-                    TermCriteria criteria = new TermCriteria(CriteriaType.Count | CriteriaType.Eps, 30, 0.1);
+                    TermCriteria criteria = new TermCriteria(CriteriaTypes.Count | CriteriaTypes.Eps, 30, 0.1);
 
                     // CornerSubPix needs a single-channel image. The search uses an 11x11 window
                     // with no dead zone and stops after 30 iterations or a 0.1 px move.
                     Cv2.CvtColor(MatImage, MatGray, ColorConversionCodes.BGR2GRAY);
 
-                    Cv2.CornerSubPix(MatGray, chessboardPoints, winSize, zeroZone, criteria);
+                    chessboardPoints = new List<Point2f>(Cv2.CornerSubPix(MatGray, chessboardPoints, winSize, zeroZone, criteria));
 
                     MatGray.Release();
                 }

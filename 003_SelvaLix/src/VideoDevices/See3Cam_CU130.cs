@@ -19,7 +19,7 @@ namespace AlroNor
         public static int minFocusLevel = 0;
         public static int maxFocusLevel = 1022;
 
-        public static string LensFileName = "See3Cam_CU130_Lens.yml";
+        public static string LensFileName = "See3Cam_CU130.yml";
 
         public See3Cam_CU130()
         {

@@ -183,8 +183,8 @@ namespace AccuLine
             }
             catch (Exception ex)
             {
-                Common.LogError(-2019, ex);
-                MessageBox.Show(AccuLine.Properties.Resources.ErrInternalApp + "(-2019)");
+                Common.LogError(-2031, ex);
+                MessageBox.Show(AccuLine.Properties.Resources.ErrInternalApp + "(-2031)");
             }
         }
 

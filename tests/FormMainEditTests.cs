@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
 using ASDetectionFeatures.DetectionFeatures.GTSeries;
 using ASUndoManagement.Types;
@@ -16,28 +14,16 @@ using Xunit;
 
 namespace AccuLine.Tests
 {
-	/// <summary>
-	/// The main window, made and disposed in each test: its IPC channel and object are let go so the next one can register them.
-	/// </summary>
 	[Collection("FormMain")]
-	public class FormMainEditTests : IDisposable
+	public class FormMainEditTests
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 		UndoManager undo = Globals.MainUndoManager = new UndoManager();
-		FormMain form = new FormMain(true);
+		readonly FormMain form;
 
-		public FormMainEditTests()
+		public FormMainEditTests(FormMainFixture fixture)
 		{
-			Assert.NotEqual(IntPtr.Zero, form.Handle);
-			Call("SetPropertyPanelEvents");
-		}
-
-		public void Dispose()
-		{
-			RemotingServices.Disconnect((MarshalByRefObject)Get("remObjTakeSnapshot"));
-			foreach (IChannel channel in ChannelServices.RegisteredChannels)
-				ChannelServices.UnregisterChannel(channel);
-			form.Dispose();
+			form = fixture.Form;
 		}
 
 		object Get(string name) => typeof(FormMain).GetField(name, Any).GetValue(form);

@@ -23,9 +23,24 @@ namespace AccuLineExamples
             RemoteTakeSnapshot remote = (RemoteTakeSnapshot)Activator.GetObject(typeof(RemoteTakeSnapshot), "ipc://AccuLineProcess/TakeSnapshot");
 
             // AccuLineReady gives AccuLine's state (0 idle); the snapshots give 0, or a negative error code.
-            Console.WriteLine("AccuLineReady: " + remote.AccuLineReady());
+            Console.WriteLine("AccuLineReady: " + WaitReady(remote));
             Console.WriteLine("TakeSnapshot: " + remote.TakeSnapshot(folder, first));
+            Console.WriteLine("AccuLineReady: " + WaitReady(remote));
             Console.WriteLine("TakeSnapshotWithInfo: " + remote.TakeSnapshotWithInfo(folder, first, false));
+        }
+
+        /// <summary>
+        /// AccuLine takes a snapshot only while idle, and tells so a moment after its last one: ask for up to 10 seconds.
+        /// </summary>
+        static int WaitReady(RemoteTakeSnapshot remote)
+        {
+            int state = remote.AccuLineReady();
+            for (int i = 0; i < 50 && state != 0; i++)
+            {
+                System.Threading.Thread.Sleep(200);
+                state = remote.AccuLineReady();
+            }
+            return state;
         }
     }
 }

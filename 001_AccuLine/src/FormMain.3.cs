@@ -212,7 +212,7 @@ namespace AccuLine
                     Common.LogError(-2003, Properties.Resources.ErrLMakerNotFound);
                     // The frame in which detection failed is kept under Logging for diagnosis, and
                     // it is overwritten on each failure.
-                    snapshotImage.Save(optionFolder + "\\Logging\\Snapshot.png");
+                    snapshotImage.Save(Path.Combine(optionFolder, "Logging", "Snapshot.png"));
                     retObj.SetError(-2003, null);
 
                     tryCnt = 0;
@@ -279,7 +279,7 @@ namespace AccuLine
 
                         }
                     }
-                    size.Save(filePath + "\\snapshot.jpg");
+                    size.Save(Path.Combine(filePath, "snapshot.jpg"));
 
 
                     DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(SnapshotInfo));

@@ -93,6 +93,8 @@ namespace AccuLine
                 {
                     Thread.Sleep(4000);
                     ready = true;
+                    // The status follows at once, also where no timer runs (the command-line snapshot).
+                    TimerDriver_Tick(this, EventArgs.Empty);
                     return true;
                 }
                 Thread.Sleep(100);

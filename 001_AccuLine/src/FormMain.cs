@@ -337,6 +337,15 @@ namespace AccuLine
             remObjTakeSnapshot.OnTakeSnapshotWithInfo += OnTakeSnapshotWithInfoFromApi;
             remObjTakeSnapshot.OnAccuLineReady += GetReadyStatus;
             RemotingServices.Marshal(remObjTakeSnapshot, "TakeSnapshot", typeof(RemoteTakeSnapshot));
+
+            // Without its window (the command-line snapshot) the form is still shown, minimized and
+            // off the taskbar, so that a snapshot finds it able to take one, as with the window.
+            if (!withForm)
+            {
+                ShowInTaskbar = false;
+                WindowState = FormWindowState.Minimized;
+                Show();
+            }
         }
 
         public int GetReadyStatus()

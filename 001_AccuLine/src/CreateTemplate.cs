@@ -176,7 +176,7 @@ namespace AccuLine
                 }
             }
 
-            this.CreateTemplatePanelImage.SetCreateTemplatePanel(this.displayOverlay, Overlays, displayImage, GTAlignmentArea.EditablePageArea, GTAlignmentArea.GetMaxEditablePageAreaOffset());
+            this.CreateTemplatePanelImage.SetCreateTemplatePanel(this.displayOverlay, Overlays, displayImage, GTAlignmentArea.EditablePageArea, PointF.Subtract(GTAlignmentArea.GetMaxEditablePageAreaOffset(), new SizeF(GTAlignmentArea.PlatenCenterOffset(GTAlignmentArea.Platen).X * 200f, GTAlignmentArea.PlatenCenterOffset(GTAlignmentArea.Platen).Y * 200f)));
         }
 
         private void SetRadioButton(ref RadioButton rb, string name, Bitmap thumb)

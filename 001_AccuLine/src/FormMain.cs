@@ -339,9 +339,11 @@ namespace AccuLine
             RemotingServices.Marshal(remObjTakeSnapshot, "TakeSnapshot", typeof(RemoteTakeSnapshot));
 
             // Without its window (the command-line snapshot) the form is still shown, minimized and
-            // off the taskbar, so that a snapshot finds it able to take one, as with the window.
+            // off the taskbar, so that a snapshot finds it able to take one, as with the window; the
+            // caller starts the camera and the calibration itself, without the window's start-up.
             if (!withForm)
             {
+                Load -= FormMain_Load;
                 ShowInTaskbar = false;
                 WindowState = FormWindowState.Minimized;
                 Show();

@@ -66,5 +66,34 @@ namespace AccuLine.Tests
 			Assert.Equal("Right", GTPrinters.GetCurPrinter().Name);
 			Assert.Equal(new[] { Resources.ComboBoxTemplateCreate, Resources.ComboBoxTemplateOFF }, Items("ComboBoxAutoLayout"));
 		}
+
+		[Fact]
+		public void PlatenSizeAndUnitMenusChangeThePageAndThePanel()
+		{
+			System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			DradaBex.GTAlignmentArea area = (DradaBex.GTAlignmentArea)form.Controls.Find("GTAlignmentArea", true)[0];
+			typeof(FormMain).GetMethod("ToolStripMenuItemTenByTwelve_Click", any).Invoke(form, new object[] { form, EventArgs.Empty });
+			Assert.Equal(SelvaLix.Types.PlatenSize.SIZE_10_X_12, GTPrinters.GetGTManager().GetPlatenSize());
+			Assert.Equal(new SizeF(2000, 2400), area.EditablePageArea.Size);
+
+			typeof(FormMain).GetMethod("ToolStripMenuItemCentimeters_Click", any).Invoke(form, new object[] { form, EventArgs.Empty });
+			DradaBex.SelectProperty panel = (DradaBex.SelectProperty)typeof(FormMain).GetField("SelectProperties", any).GetValue(form);
+			Assert.Equal(DradaBex.UnitType.Centimeter, panel.UnitNumericUpDownHeightCurrentUnitType);
+
+			typeof(FormMain).GetMethod("ToolStripMenuItemFourteenBySixteen_Click", any).Invoke(form, new object[] { form, EventArgs.Empty });
+			Assert.Equal(new SizeF(2800, 3200), area.EditablePageArea.Size);
+		}
+
+		[Fact]
+		public void TheServedObjectReachesTheWindowAndIsRefusedWhileItIsNotIdle()
+		{
+			// The object served at ipc://AccuLineProcess/TakeSnapshot (Mono lets no client of it into the serving process).
+			AccuLineApi.Remoting.RemoteTakeSnapshot remote = (AccuLineApi.Remoting.RemoteTakeSnapshot)typeof(FormMain).GetField("remObjTakeSnapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+			form.status = SelvaLix.Types.Status.IsReady;
+			Assert.Equal((int)SelvaLix.Types.Status.IsReady, remote.AccuLineReady());
+			Assert.Equal(-6005, remote.TakeSnapshotWithInfo(Path.GetTempPath(), false, false));
+			form.status = SelvaLix.Types.Status.Disconnect;
+			Assert.Equal(-5004, remote.TakeSnapshot(Path.GetTempPath(), false));
+		}
 	}
 }

@@ -126,12 +126,12 @@ namespace AccuLine.Tests
 			Assert.Equal(-2024, err.code);
 		}
 
-		[Fact]
-		public void CalibrationFromChessboardInPerspectiveIsKeptAndReadBack()
+		/// <summary>
+		/// The mat flat at 40 pixels an inch (area corner at 40, 40): marks, and a 10x8 board of half-inch squares in the
+		/// middle, seen in perspective by a 1280x960 camera; perspective receives the mat-to-camera mapping.
+		/// </summary>
+		internal static Bitmap ChessboardInPerspective(Mat perspective)
 		{
-			GT300AlignmentFeatureSet fs = new GT300AlignmentFeatureSet { CalibrationChessboardWidth = 10, CalibrationChessboardHeight = 8 };
-
-			// The mat flat at 40 pixels an inch (area corner at 40, 40): marks, and the 10x8 board of half-inch squares in the middle.
 			Bitmap flat = new Bitmap(1040, 1040);
 			using (Graphics g = Graphics.FromImage(flat))
 			{
@@ -146,13 +146,24 @@ namespace AccuLine.Tests
 			}
 			Point2f[] flatCorners = { new Point2f(0, 0), new Point2f(1040, 0), new Point2f(1040, 1040), new Point2f(0, 1040) };
 			Point2f[] seen = { new Point2f(150, 60), new Point2f(1130, 110), new Point2f(1200, 900), new Point2f(90, 860) };
-			Bitmap camera;
-			using (Mat perspective = Cv2.GetPerspectiveTransform(flatCorners, seen))
+			using (Mat m = Cv2.GetPerspectiveTransform(flatCorners, seen))
 			using (Mat src = flat.ToMat())
 			using (Mat dst = new Mat())
 			{
+				m.CopyTo(perspective);
 				Cv2.WarpPerspective(src, dst, perspective, new OpenCvSharp.Size(1280, 960), InterpolationFlags.Linear, BorderTypes.Constant, Scalar.White);
-				camera = dst.ToBitmap();
+				return dst.ToBitmap();
+			}
+		}
+
+		[Fact]
+		public void CalibrationFromChessboardInPerspectiveIsKeptAndReadBack()
+		{
+			GT300AlignmentFeatureSet fs = new GT300AlignmentFeatureSet { CalibrationChessboardWidth = 10, CalibrationChessboardHeight = 8 };
+
+			using (Mat perspective = new Mat())
+			{
+				Bitmap camera = ChessboardInPerspective(perspective);
 
 				var err = fs.Calibrate(camera, Lens, out CalibrationInfo cal, out GTCalibrationInfo gt);
 				Assert.Equal(0, err.code);

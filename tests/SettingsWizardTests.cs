@@ -66,34 +66,11 @@ namespace AccuLine.Tests
 			string folder = Common.GetSettingFolderPath();
 			Assert.StartsWith(home, folder);
 
-			// The mat at 40 pixels an inch: L marks at the corners of the 24-inch area and a 10 x 8
-			// board of half-inch squares in the middle, seen in perspective.
-			Bitmap flat = new Bitmap(1040, 1040);
-			using (Graphics g = Graphics.FromImage(flat))
-			{
-				g.Clear(Color.White);
-				g.TranslateTransform(40, 40);
-				g.ScaleTransform(40, 40);
-				PointF[] l = { new PointF(0, 0), new PointF(1, 0), new PointF(1, .25f), new PointF(.25f, .25f), new PointF(.25f, 1), new PointF(0, 1) };
-				foreach (int c in new[] { 0, 1, 2, 3 })
-				{
-					float sx = c == 1 || c == 2 ? -1 : 1, sy = c >= 2 ? -1 : 1;
-					g.FillPolygon(Brushes.Black, l.Select(p => new PointF(12 - 12 * sx + sx * p.X, 12 - 12 * sy + sy * p.Y)).ToArray());
-				}
-				for (int x = 0; x < 10; x++)
-					for (int y = 0; y < 8; y++)
-						if ((x + y) % 2 == 0)
-							g.FillRectangle(Brushes.Black, 9.5f + x / 2f, 10 + y / 2f, 0.5f, 0.5f);
-			}
 			string imageFile = Path.Combine(home, "camera.png");
 			Directory.CreateDirectory(home);
-			using (Mat perspective = Cv2.GetPerspectiveTransform(new[] { new Point2f(0, 0), new Point2f(1040, 0), new Point2f(1040, 1040), new Point2f(0, 1040) },
-				new[] { new Point2f(150, 60), new Point2f(1130, 110), new Point2f(1200, 900), new Point2f(90, 860) }))
-			using (Mat src = flat.ToMat())
-			using (Mat dst = new Mat())
+			using (Mat perspective = new Mat())
 			{
-				Cv2.WarpPerspective(src, dst, perspective, new OpenCvSharp.Size(1280, 960), InterpolationFlags.Linear, BorderTypes.Constant, Scalar.White);
-				dst.ToBitmap().Save(imageFile, ImageFormat.Png);
+				AlignmentFeatureTests.ChessboardInPerspective(perspective).Save(imageFile, ImageFormat.Png);
 			}
 			Environment.SetEnvironmentVariable("ACCULINE_CAMERA_IMAGE", imageFile);
 

@@ -29,6 +29,7 @@ namespace AccuLine.Tests
 			new Bitmap(64, 48).Save(cameraImage, ImageFormat.Png);
 			Environment.SetEnvironmentVariable("ACCULINE_CAMERA_IMAGE", cameraImage);
 			Environment.SetEnvironmentVariable("ACCULINE_PRINTERS", "Left,GTX4:Right");
+			Settings.Default.IsUpgrade = true;
 			Settings.Default.CurrentPrinter = "Right";
 			Settings.Default.CurrentCameraDevice = "";
 			Form = new FormMain(true);

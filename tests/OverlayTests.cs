@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Imaging;
 using LorreRel;
 using SelvaLix.Code;
 using SelvaLix.Types;
@@ -102,6 +103,56 @@ namespace AccuLine.Tests
 			}
 			Assert.Equal(Color.White.ToArgb(), page.GetPixel(35, 30).ToArgb());
 			Assert.Equal(Color.Red.ToArgb(), page.GetPixel(65, 30).ToArgb());
+		}
+
+		[Fact]
+		public void CropOfOneFullSideDrawsOnlyThatPart()
+		{
+			// 300x150 with a blue 75 square in its upper left corner and a red one in its lower right.
+			Bitmap image = new Bitmap(300, 150);
+			using (Graphics g = Graphics.FromImage(image))
+			{
+				g.Clear(Color.White);
+				g.FillRectangle(Brushes.Blue, 0, 0, 75, 75);
+				g.FillRectangle(Brushes.Red, 225, 75, 75, 75);
+			}
+			foreach (RectangleF crop in new[] { new RectangleF(0, 0, 150, 150), new RectangleF(0, 0, 300, 75), new RectangleF(150, 75, 150, 75) })
+			{
+				Overlay o = new Overlay(new PointF(200, 200), new SizeF(300, 150), 0, image);
+				o.CropOverlay(crop.X, crop.Y, crop.Width, crop.Height);
+				Bitmap page = new Bitmap(400, 400);
+				using (Graphics g = Graphics.FromImage(page))
+				{
+					g.Clear(Color.Black);
+					o.Draw(g, Unit, true, false, true);
+				}
+				// The part lands in the box at the image's own scale, its upper left corner at the box's.
+				PointF corner = new PointF(200 - crop.Width / 2, 200 - crop.Height / 2);
+				for (int y = 2; y < crop.Height - 2; y += 5)
+				{
+					for (int x = 2; x < crop.Width - 2; x += 5)
+					{
+						Assert.Equal(image.GetPixel((int)crop.X + x, (int)crop.Y + y).ToArgb(), page.GetPixel((int)corner.X + x, (int)corner.Y + y).ToArgb());
+					}
+				}
+			}
+		}
+
+		[Fact]
+		public void BlackLevelStretchesTheBackgroundAndZeroGivesItBack()
+		{
+			// Made as the background is (FormMain's ConvertImageToTargetResolution): libgdiplus gives it no resolution.
+			Bitmap background = new Bitmap(3, 1, PixelFormat.Format32bppArgb);
+			background.SetPixel(0, 0, Color.Black);
+			background.SetPixel(1, 0, Color.FromArgb(128, 128, 128));
+			background.SetPixel(2, 0, Color.White);
+
+			Bitmap darker = Common.AdjustContrast(background, 100);
+			Assert.Equal(Color.Black.ToArgb(), darker.GetPixel(0, 0).ToArgb());
+			Assert.InRange(darker.GetPixel(1, 0).R, 40, 56);
+			Assert.Equal(Color.White.ToArgb(), darker.GetPixel(2, 0).ToArgb());
+			Bitmap same = Common.AdjustContrast(background, 0);
+			Assert.Equal(background.GetPixel(1, 0).ToArgb(), same.GetPixel(1, 0).ToArgb());
 		}
 	}
 }

@@ -525,9 +525,21 @@ namespace LorreRel
             Matrix worldTransform = graph.Transform;
             worldTransform.TransformPoints(destPoints);
             graph.ResetTransform();
+            // libgdiplus draws the whole image when one side of the source rectangle is the image's,
+            // so a part of the image is cut out first and drawn whole.
+            bool cutOut = SourceRect.Size != imgToDraw.Size;
+            if (cutOut)
+            {
+                imgToDraw = ((Bitmap)imgToDraw).Clone(SourceRect, imgToDraw.PixelFormat);
+                SourceRect = new RectangleF(PointF.Empty, imgToDraw.Size);
+            }
             graph.DrawImage(imgToDraw, destPoints, SourceRect, GraphicsUnit.Pixel, imageAttr);
             graph.Transform = worldTransform;
             imageAttr.Dispose();
+            if (cutOut)
+            {
+                imgToDraw.Dispose();
+            }
 
             if (Selected && !isPrint)
             {

@@ -105,5 +105,29 @@ namespace AccuLine.Tests
 			Assert.Equal(800, panel.UnitNumericUpDownWidthPixelValue);
 			Assert.Equal(new[] { 1, 1 }, new[] { undo.UndoList.Count, undo.RedoList.Count });
 		}
+
+		[Fact]
+		public void KeyboardPasteAndUndoOfNewGiveThePrintButtonsBack()
+		{
+			Overlay overlay = new Overlay(new PointF(1000, 1000), new SizeF(400, 200), 0, new Bitmap(40, 20));
+			overlay.NewId();
+			Area.AddOverlay(overlay);
+			Area.SelectOverlay(overlay);
+			Area.selectedTool = EditTools.SELECT;
+			Area.CopyOverlay();
+			ToolStripMenuItem print = (ToolStripMenuItem)Get("ToolStripMenuItemPrint");
+
+			Call("SetButtonsForStart");
+			CallOn(Area, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+			Assert.True(print.Enabled);
+			Assert.True(((Button)Get("ButtonPrint")).Enabled);
+
+			Click("ToolStripMenuItemNew");
+			Assert.False(print.Enabled);
+			Click("ToolStripMenuItemUndo");
+			Assert.True(print.Enabled);
+			Assert.True(((ToolStripMenuItem)Get("ToolStripMenuItemPreview")).Enabled);
+			Assert.True(((ToolStripMenuItem)Get("ToolStripMenuItemPaste")).Enabled);
+		}
 	}
 }

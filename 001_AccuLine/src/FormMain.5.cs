@@ -329,7 +329,7 @@ namespace AccuLine
         private void SetButtonsForAfterScan()
         {
             SetEditingEnabled(true);
-            if (currentTool == EditTools.None)
+            if (currentTool == EditTools.None || currentTool == EditTools.SELECT)
             {
                 SetButtonsForAfterSelectClick();
             }

@@ -26,6 +26,10 @@ namespace AccuLine
         {
             ClearAllUndoAction action = new ClearAllUndoAction(new List<IOverlay>(GTAlignmentArea.Overlays), GTAlignmentArea);
             action.ClearAllUndoActionUndo += SetButtonsForAfterTakeSnapshotRedo;
+            if (GTAlignmentArea.Overlays.Count > 0)
+            {
+                action.ClearAllUndoActionUndo += SetButtonsForAddedOverlayWithAlignmentMat;
+            }
             action.ClearAllUndoActionRedo += SetButtonsForStart;
 
             GTAlignmentArea.DeselectOverlay(GTAlignmentArea.SelectedOverlay);

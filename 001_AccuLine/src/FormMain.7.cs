@@ -156,6 +156,8 @@ namespace AccuLine
         private void ToolStripMenuItemCalibrateCamera_Click(object sender, EventArgs e)
         {
             CalibrateCamera();
+            // The wizard may have chosen the camera: the list shows the saved one, which is running.
+            UpdateComboboxCameras();
         }
 
         /// <summary>

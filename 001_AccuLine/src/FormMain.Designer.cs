@@ -749,6 +749,7 @@ namespace AccuLine {
             this.GTAlignmentArea.OverlaySelected += new DradaBex.AlignmentArea.OverlaySelectedEventHandler(this.GTAlignmentArea_OverlaySelected);
             this.GTAlignmentArea.OverlayUnselected += new DradaBex.AlignmentArea.OverlayUnselectedEventHandler(this.GTAlignmentArea_OverlayUnselected);
             this.GTAlignmentArea.ShortcutKeyDown += new DradaBex.AlignmentArea.ShortcutKeyDownEventHandler(this.GTAlignmentArea_ShortcutKeyDown);
+            this.GTAlignmentArea.Pasted += new DradaBex.AlignmentArea.PastedEventHandler(this.SetButtonsForAddedOverlayWithAlignmentMat);
             this.GTAlignmentArea.OverlayClicked += new System.Windows.Forms.MouseEventHandler(this.GTAlignmentArea_OverlayClicked);
             this.GTAlignmentArea.MouseClick += new System.Windows.Forms.MouseEventHandler(this.GTAlignmentArea_MouseClick);
             this.GTAlignmentArea.MouseDown += new System.Windows.Forms.MouseEventHandler(this.GTAlignmentArea_MouseDown);

@@ -114,16 +114,18 @@ namespace AccuLine
                     newOverlay = (Overlay)curTemplate.image.Clone();
                     newOverlay.NewId();
 
-                    // The template's relative offset is rotated by -angle degrees, converted to
-                    // radians, so it follows the fitted rotation. For example, with an angle of 0
-                    // the point is unchanged, and the center becomes offset plus relative plus the
-                    // page area origin.
-                    PointF point = Common.RotatePoint(new PointF(curTemplate.relative.X, curTemplate.relative.Y),
+                    // The template's relative offset is kept to the overlay's centre less the
+                    // platen's centre offset; that offset is put back before the turn by -angle
+                    // degrees, converted to radians, and taken off after it, so the image turns
+                    // about the template's corner as the garment did. With an angle of 0 the center
+                    // becomes offset plus relative plus the page area origin.
+                    PointF platenOffset = new PointF(GTAlignmentArea.PlatenCenterOffset(GTAlignmentArea.Platen).X * 200f, GTAlignmentArea.PlatenCenterOffset(GTAlignmentArea.Platen).Y * 200f);
+                    PointF point = Common.RotatePoint(new PointF(curTemplate.relative.X + platenOffset.X, curTemplate.relative.Y + platenOffset.Y),
                                                                         Common.GetAngleRadiansFromAngleDegrees(-angle));
                     newOverlay.Angle = newOverlay.Angle + (float)angle;
 
-                    float newX = (float)(offsetX + point.X + GTAlignmentArea.EditablePageArea.X);
-                    float newY = (float)(offsetY + point.Y + GTAlignmentArea.EditablePageArea.Y);
+                    float newX = (float)(offsetX + point.X - platenOffset.X + GTAlignmentArea.EditablePageArea.X);
+                    float newY = (float)(offsetY + point.Y - platenOffset.Y + GTAlignmentArea.EditablePageArea.Y);
                     newOverlay.CenterPoint = new PointF(newX, newY);
                 }
             }

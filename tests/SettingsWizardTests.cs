@@ -56,6 +56,17 @@ namespace AccuLine.Tests
 			// The settings' board (10 x 7 squares): windows on its corners are half black, half white.
 			Assert.InRange(double.Parse(ContrastAfterTwoFrames(Board(10, 7))), 100, 128);
 			Assert.Equal("0", ContrastAfterTwoFrames(Board(0, 0)));
+
+			// The red outline of the panel that tells no board is seen leaves the paint's graphics usable.
+			using (Bitmap canvas = new Bitmap(298, 40))
+			using (Graphics g = Graphics.FromImage(canvas))
+			using (FocusError panel = new FocusError())
+			{
+				typeof(FocusError).GetMethod("OnPaint", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(panel, new object[] { new PaintEventArgs(g, panel.ClientRectangle) });
+				g.FillRectangle(Brushes.Blue, 5, 5, 1, 1);
+				Assert.Equal(Color.Red.ToArgb(), canvas.GetPixel(0, 20).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), canvas.GetPixel(5, 5).ToArgb());
+			}
 		}
 
 		[Fact]

@@ -315,6 +315,8 @@ namespace AccuLine
 
 			} catch(Exception e) {
 				Common.LogError(-3002, e);
+				// InitializeCamera must not mark a camera that did not start as initialized.
+				throw;
 			}
 		}
 

@@ -91,6 +91,8 @@ namespace AccuLine
             // Text is centred vertically on the thumbnail: with a 50 px thumbnail and 14 px text,
             // y = top + 25 - 7 = top + 18.
             e.Graphics.DrawString(text, cb.Font, b, e.Bounds.X + thumb.Width + 3, e.Bounds.Y + (thumb.Height / 2 - s.Height / 2f));
+            b.Dispose();
+            thumb.Dispose();
         }
 
         /// <summary>
@@ -357,6 +359,7 @@ namespace AccuLine
         {
             CreateTemplateHelp Help = new CreateTemplateHelp();
             Help.ShowDialog();
+            Help.Dispose();
         }
 
         private void CreateTemplate_FormClosed(object sender, FormClosedEventArgs e)

@@ -470,12 +470,10 @@ namespace AccuLine
                 String imageFilePath = Path.GetFullPath(imageFileName);
                 try
                 {
-                    // The stream is closed right after decoding. GDI+ images built from a stream
-                    // normally need that stream to stay open for later access, so keep this in
-                    // mind if the bitmap is used lazily.
-                    FileStream fs = new FileStream(imageFilePath, FileMode.Open, FileAccess.Read);
+                    // The file is read into memory and closed at once; GDI+ needs the stream
+                    // of an image to stay open while the image lives, and the memory stream does.
+                    MemoryStream fs = new MemoryStream(File.ReadAllBytes(imageFilePath));
                     currentImage = Image.FromStream(fs);
-                    fs.Close();
                     Bitmap currentBitmap = (Bitmap)currentImage;
                     // The DPI is rounded to 2 decimals, for example 299.9999 becomes 300.00, so
                     // that the size math below stays stable.

@@ -65,8 +65,10 @@ namespace AccuLine
                 Common.progressManager.ReportProgress(0, true);
 
                 retObj = OnTakeSnapshot(true, onlySnap, filePath);
-                // isBusy is released here only, after the whole capture finishes on this path.
-                isBusy = false;
+                // isBusy is released here only, after the whole capture finishes on this path;
+                // a call refused as busy (-2019) leaves it to the capture that is running.
+                if (retObj.code != -2019)
+                    isBusy = false;
                 if (calibrated)
                 {
                     SetTakeSnapshotEnabled(true);
@@ -280,6 +282,8 @@ namespace AccuLine
                         }
                     }
                     size.Save(Path.Combine(filePath, "snapshot.jpg"));
+                    size.Dispose();
+                    backData.ResultImage.Dispose();
 
 
                     DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(SnapshotInfo));
@@ -437,6 +441,7 @@ namespace AccuLine
                 // 130 is the progress value reported after rescaling.
                 Common.progressManager.ReportProgress(130, fromApi);
 
+                backData.ResultImage.Dispose();
                 backData.ResultImage = newMap;
 
                 gfx.Dispose();

@@ -85,12 +85,15 @@ namespace AccuLine
                         snapshot, template, ref offsetX, ref offsetY, ref angle, ref comment
                     );
                     // A negative code from the fit is logged with the matcher's comment text and
-                    // reported as -2030. offsetX, offsetY and angle are then left unused.
-                    if (code < 0)
+                    // reported as -2030, unless the wait has already timed out (-2029). offsetX,
+                    // offsetY and angle are then left unused.
+                    if (code < 0 && !cancelTokenSrc.IsCancellationRequested)
                     {
                         Common.LogError(-2030, comment.ToString());
                         errObj.SetError(-2030, null);
                     }
+                    // The task owns the copy, so it is released once the fit is over.
+                    snapshot.Dispose();
                 }, cancelTokenSrc.Token);
 
                 try
@@ -104,6 +107,13 @@ namespace AccuLine
                     errObj.SetError(-2029, null);
                     cancelTokenSrc.Cancel();
                 }
+                catch (AggregateException ex)
+                {
+                    // The fit threw inside the task: reported as a failed fit.
+                    Common.LogError(-2030, ex);
+                    errObj.SetError(-2030, null);
+                }
+                cancelTokenSrc.Dispose();
 
 
                 if (errObj.code >= 0)

@@ -249,6 +249,7 @@ namespace AccuLine
 
                 setupApp.ShowDialog();
                 SelectApp.AppIndex selIndex = setupApp.SelectedApp;
+                setupApp.Dispose();
                 string selFolder = "";
 
                 switch (selIndex)
@@ -280,10 +281,11 @@ namespace AccuLine
                         var selSanpcalFile = selFolder + "\\sanpcal.txt";
 
                         //Copy file from GT3 or GTX4, AS300, or AS300X
-                        File.Copy(selFile, ymlFile);
-                        if (File.Exists(selGtSanpcalFile)) File.Copy(selGtSanpcalFile, gtSnapCalFile);
-                        if (File.Exists(selSanpcalFile)) File.Copy(selSanpcalFile, snapCalFile);
-                        if (File.Exists(selLogFile)) File.Copy(selLogFile, appSettingsFolder + "\\Logging\\old_asexc.log");
+                        //(the chosen set replaces the files that are there, as one of them is missing)
+                        File.Copy(selFile, ymlFile, true);
+                        if (File.Exists(selGtSanpcalFile)) File.Copy(selGtSanpcalFile, gtSnapCalFile, true);
+                        if (File.Exists(selSanpcalFile)) File.Copy(selSanpcalFile, snapCalFile, true);
+                        if (File.Exists(selLogFile)) File.Copy(selLogFile, appSettingsFolder + "\\Logging\\old_asexc.log", true);
 
                         LogEvent("Calibration file moved.");
 
@@ -367,7 +369,7 @@ namespace AccuLine
 
             if (txt == "Search")
             {
-                Brush newBrush = new SolidBrush(System.Drawing.Color.Black);
+                Brush newBrush = Brushes.Black;
 
                 e.Graphics.DrawImage(bimg, new Rectangle(e.Bounds.X + 3, e.Bounds.Y + padding, bimg.Width, bimg.Height));
                 e.Graphics.DrawString(Properties.Resources.SearchPrinters, cb.Font, newBrush, e.Bounds.X + 3 + bimg.Width, e.Bounds.Y);
@@ -377,7 +379,10 @@ namespace AccuLine
                 Brush newBrush = new SolidBrush(cb.ForeColor);
 
                 e.Graphics.DrawString(txt, cb.Font, newBrush, e.Bounds.X + 3, e.Bounds.Y);
+                newBrush.Dispose();
             }
+            // The resource getter makes a new bitmap on each call.
+            bimg.Dispose();
         }
 
         private void ComboBoxCameras_DrawItem(object sender, DrawItemEventArgs e)
@@ -392,7 +397,7 @@ namespace AccuLine
 
             if (txt == "Search")
             {
-                Brush newBrush = new SolidBrush(System.Drawing.Color.Black);
+                Brush newBrush = Brushes.Black;
 
                 e.Graphics.DrawImage(bimg, new Rectangle(e.Bounds.X + 3, e.Bounds.Y + padding, bimg.Width, bimg.Height));
                 e.Graphics.DrawString(Properties.Resources.SearchCameras, cb.Font, newBrush, e.Bounds.X + 3 + bimg.Width, e.Bounds.Y);
@@ -402,7 +407,10 @@ namespace AccuLine
                 Brush newBrush = new SolidBrush(cb.ForeColor);
 
                 e.Graphics.DrawString(txt, cb.Font, newBrush, e.Bounds.X + 3, e.Bounds.Y);
+                newBrush.Dispose();
             }
+            // The resource getter makes a new bitmap on each call.
+            bimg.Dispose();
         }
 
         private void ComboBoxAutoLayout_DrawItem(object sender, DrawItemEventArgs e)
@@ -418,12 +426,13 @@ namespace AccuLine
             {
                 if ((e.State & DrawItemState.ComboBoxEdit) != DrawItemState.ComboBoxEdit)
                 {
-                    e.Graphics.DrawLine(new Pen(System.Drawing.Color.Gray), 0, e.Bounds.Y + e.Bounds.Height - 1, e.Bounds.Width, e.Bounds.Y + e.Bounds.Height - 1);
+                    e.Graphics.DrawLine(Pens.Gray, 0, e.Bounds.Y + e.Bounds.Height - 1, e.Bounds.Width, e.Bounds.Y + e.Bounds.Height - 1);
                 }
             }
 
             Brush newBrush = new SolidBrush(cb.ForeColor);
             e.Graphics.DrawString(txt, cb.Font, newBrush, e.Bounds.X + xy.X, e.Bounds.Y + xy.Y);
+            newBrush.Dispose();
         }
 
         private void UpdatePrinters()

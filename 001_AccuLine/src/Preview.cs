@@ -37,12 +37,13 @@ namespace AccuLine
             Point drawPoint;
 
             // The image is only ever shrunk. Each branch picks the factor for whichever side is
-            // larger than the box, and an image that fits keeps scale 1.
-            if (previewImage.Width > this.PictureBoxPreview.Width && previewImage.Height < this.PictureBoxPreview.Height)
+            // larger than the box (the other side may fill it exactly), and an image that fits
+            // keeps scale 1.
+            if (previewImage.Width > this.PictureBoxPreview.Width && previewImage.Height <= this.PictureBoxPreview.Height)
             {
                 bairitsu = (float)this.PictureBoxPreview.Width / (float)previewImage.Width;
             }
-            else if (previewImage.Width < this.PictureBoxPreview.Width && previewImage.Height > this.PictureBoxPreview.Height)
+            else if (previewImage.Width <= this.PictureBoxPreview.Width && previewImage.Height > this.PictureBoxPreview.Height)
             {
                 bairitsu = (float)this.PictureBoxPreview.Height / (float)previewImage.Height;
             }

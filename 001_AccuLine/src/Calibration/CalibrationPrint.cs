@@ -197,14 +197,19 @@ namespace AccuLine.Calibration
                 this.checkGTX6 = SelvaLix.Printers.GTX6.GTApi.CheckStatus();
                 this.checkGTX6SP = SelvaLix.Printers.GTX6SP.GTApi.CheckStatus();
 
-                // Nothing in this class re-enables Print except the print handler, which cannot
-                // run while the button is disabled.
+                // Print is disabled only while no module answers, and enabled again on a later
+                // show when one does.
                 if (this.checkGT3 < (int)ErrorCode.OK &&
                     this.checkGTX4 < (int)ErrorCode.OK &&
                     this.checkGTXPro < (int)ErrorCode.OK &&
-                    this.checkGTX6 < (int)ErrorCode.OK)
+                    this.checkGTX6 < (int)ErrorCode.OK &&
+                    this.checkGTX6SP < (int)ErrorCode.OK)
                 {
                     ButtonPrint.Enabled = false;
+                }
+                else
+                {
+                    ButtonPrint.Enabled = true;
                 }
 
                 // This must run after the checks above, because the printer list is built from
@@ -261,7 +266,7 @@ namespace AccuLine.Calibration
             int centrY = (e.Bounds.Height / 2) - (refresh.Height / 2);
             if (text == "Search")
             {
-                Brush brush = new SolidBrush(Color.Black);
+                Brush brush = Brushes.Black;
                 e.Graphics.DrawImage(refresh, new Rectangle(e.Bounds.X + 3, e.Bounds.Y + centrY, refresh.Width, refresh.Height));  // the two last one are width and height
                 // The label starts after the icon so the two do not overlap.
                 e.Graphics.DrawString(Properties.Resources.SearchPrinters, combobox.Font, brush, e.Bounds.X + 3 + refresh.Width, e.Bounds.Y);
@@ -270,7 +275,10 @@ namespace AccuLine.Calibration
             {
                 Brush brush = new SolidBrush(combobox.ForeColor);
                 e.Graphics.DrawString(text, combobox.Font, brush, e.Bounds.X + 3, e.Bounds.Y);
+                brush.Dispose();
             }
+            // The resource getter makes a new bitmap on each call.
+            refresh.Dispose();
         }
 
         /// <summary>

@@ -58,7 +58,8 @@ namespace AccuLine.Calibration
         ~Forcusing()
         {
             BitmapDispose(cameraFrame);
-            Dispose();
+            // On the finalizer thread only the unmanaged side is released.
+            Dispose(false);
         }
 
         #endregion
@@ -86,6 +87,7 @@ namespace AccuLine.Calibration
                 chessboardDetecting = false;
                 chessboardDetected = false;
                 SetContrastValue(0);
+                BitmapDispose(cameraFrame);
                 cameraFrame = null;
 
                 // The handler is removed later with a new delegate for the same target and method.

@@ -133,6 +133,11 @@ namespace AccuLine.Tests
 				area.UndoManager.Undo();
 				area.UndoManager.Undo();
 				Assert.Equal(start, image.CenterPoint);
+
+				// Without an undo manager the nudge still moves the image.
+				area.UndoManager = null;
+				area.Key(Keys.Left);
+				Assert.Equal(Plus(start, -5, 0), image.CenterPoint);
 			}
 		}
 

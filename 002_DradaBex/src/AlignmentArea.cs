@@ -688,6 +688,11 @@ namespace DradaBex
 						this.Cursor = new Cursor(cursourImage.GetHicon());
 
 						g.Dispose();
+						// The icon is a copy, so the pieces it was drawn from are freed.
+						colorFill.Dispose();
+						thickBorder.Dispose();
+						visualPlus.Dispose();
+						cursourImage.Dispose();
 
 						if (this.Cursor != null)
 						{
@@ -1477,7 +1482,7 @@ namespace DradaBex
 									// applies.
 									newAction = new OverlayYUndoAction(SelectedOverlay.CenterPoint.Y - position_snaps, SelectedOverlay.CenterPoint.Y, this, SelectedOverlay.ID);
 									MoveSelectedOverlay(new PointF(SelectedOverlay.CenterPoint.X, SelectedOverlay.CenterPoint.Y - position_snaps));
-									undoManager.NewAction(newAction);
+									undoManager?.NewAction(newAction);
 									Invalidate();
 								}
 								break;
@@ -1487,7 +1492,7 @@ namespace DradaBex
 								{
 									newAction = new OverlayYUndoAction(SelectedOverlay.CenterPoint.Y + position_snaps, SelectedOverlay.CenterPoint.Y, this, SelectedOverlay.ID);
 									MoveSelectedOverlay(new PointF(SelectedOverlay.CenterPoint.X, SelectedOverlay.CenterPoint.Y + position_snaps));
-									undoManager.NewAction(newAction);
+									undoManager?.NewAction(newAction);
 									Invalidate();
 								}
 								break;
@@ -1497,7 +1502,7 @@ namespace DradaBex
 								{
 									newAction = new OverlayXUndoAction(SelectedOverlay.CenterPoint.X - position_snaps, SelectedOverlay.CenterPoint.X, this, SelectedOverlay.ID);
 									MoveSelectedOverlay(new PointF(SelectedOverlay.CenterPoint.X - position_snaps, SelectedOverlay.CenterPoint.Y));
-									undoManager.NewAction(newAction);
+									undoManager?.NewAction(newAction);
 									Invalidate();
 								}
 								break;
@@ -1507,7 +1512,7 @@ namespace DradaBex
 								{
 									newAction = new OverlayXUndoAction(SelectedOverlay.CenterPoint.X + position_snaps, SelectedOverlay.CenterPoint.X, this, SelectedOverlay.ID);
 									MoveSelectedOverlay(new PointF(SelectedOverlay.CenterPoint.X + position_snaps, SelectedOverlay.CenterPoint.Y));
-									undoManager.NewAction(newAction);
+									undoManager?.NewAction(newAction);
 									Invalidate();
 								}
 								break;
@@ -2188,7 +2193,10 @@ namespace DradaBex
 					attr.SetRemapTable(map);
 				}
 				g.DrawImage(tempOverlay, new Rectangle(0, 0, (int)(EditablePageArea.Width), (int)(EditablePageArea.Height)), 0, 0, (int)(EditablePageArea.Width), (int)(EditablePageArea.Height), GraphicsUnit.Pixel, attr);
+				attr.Dispose();
 			}
+			tempImage.Dispose();
+			tempOverlay.Dispose();
 			return previewBitmap;
 		}
 

@@ -90,7 +90,8 @@ namespace DradaBex
 									sourceMinSize.Height * (displayImage.Height / resizeOverlayImageSize.Height));
 
 				// The mask matches the displayed image size, truncated to whole pixels, and is
-				// reused by DrawMarker on every paint.
+				// reused by DrawMarker on every paint; an earlier panel's mask is freed.
+				this.mask?.Dispose();
 				this.mask = new Bitmap((int)this.displayImageWidth, (int)this.displayImageHeight);
             }
             else
@@ -142,11 +143,12 @@ namespace DradaBex
                 // Only the even indices are used as the outline's corners. A solid white line
                 // under a black dashed one keeps the outline visible on both light and dark
                 // images.
-                e.Graphics.DrawLines(new Pen(Color.White, 1), new[] { points[0], points[2], points[4], points[6], points[0] });
+                e.Graphics.DrawLines(Pens.White, new[] { points[0], points[2], points[4], points[6], points[0] });
                 Pen blackPen = new Pen(Color.Black, 1);
                 blackPen.DashPattern = new[] { 3.0F, 3.0F, 3.0F, 3.0F };
                 blackPen.DashStyle = DashStyle.Custom;
                 e.Graphics.DrawLines(blackPen, new[] { points[0], points[2], points[4], points[6], points[0] });
+                blackPen.Dispose();
 
                 // 「Selected」文字列の表示
                 string selectString = "Selected";
@@ -156,9 +158,10 @@ namespace DradaBex
                 // text. The text starts at (6, 4).
                 Bitmap selectStringImage = new Bitmap((int)selectStringSize.Width + offset, (int)selectStringSize.Height + offset / 2);
                 using (Graphics graphics = Graphics.FromImage(selectStringImage))
+                using (Pen framePen = new Pen(Color.Black, 2))
                 {
                     graphics.FillRectangle(Brushes.White, new Rectangle(0, 0, selectStringImage.Width, selectStringImage.Height));
-                    graphics.DrawRectangle(new Pen(Color.Black, 2), new Rectangle(1, 1, selectStringImage.Width - 1, selectStringImage.Height - 1));
+                    graphics.DrawRectangle(framePen, new Rectangle(1, 1, selectStringImage.Width - 1, selectStringImage.Height - 1));
                     graphics.DrawString(selectString, this.Font, Brushes.Black, new PointF(offset / 2, offset / 2 - 2));
                 }
 
@@ -173,6 +176,7 @@ namespace DradaBex
                 // DrawImage with three points maps the upper-left, upper-right and lower-left
                 // corners, so the tag is drawn rotated and not axis-aligned.
                 e.Graphics.DrawImage(selectStringImage, new[] { stringPoint[0], stringPoint[2], stringPoint[6] });
+                selectStringImage.Dispose();
 
 				// Drawn last so the shading and handles cover the outline and tag.
 				DrawMarker(e.Graphics);

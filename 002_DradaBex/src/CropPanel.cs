@@ -770,7 +770,9 @@ namespace DradaBex
 										  CropHandlePoints.UpperLeft.Y, 
 										  CropHandlePoints.UpperRight.X - CropHandlePoints.UpperLeft.X,
                     							  CropHandlePoints.LowerLeft.Y - CropHandlePoints.UpperLeft.Y));
-				g.FillRegion (new SolidBrush(Color.FromArgb(128, 128, 128, 128)), region); // ピクセルの色 
+				using (Brush shade = new SolidBrush(Color.FromArgb(128, 128, 128, 128)))
+					g.FillRegion (shade, region); // ピクセルの色 
+				region.Dispose();
 
 				// 半透明の四角形を描画
 		        g.Dispose();

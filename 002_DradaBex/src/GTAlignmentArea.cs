@@ -102,16 +102,16 @@ namespace DradaBex
                 return;
             }
 
-            Bitmap bt = new Bitmap((int)(TotalImageArea.Width), (int)(TotalImageArea.Height));
-            
-
+            // The print bitmap and its picture box are freed when the print call returns or throws.
+            using (Bitmap bt = new Bitmap((int)(TotalImageArea.Width), (int)(TotalImageArea.Height)))
+            using (PictureBox pictureBox = new PictureBox() { Image = bt })
             using (Graphics g = Graphics.FromImage(bt))
             {
                 g.InterpolationMode = InterpolationMode.HighQualityBilinear;
 
                 DrawRenderToPrint(g);
 
-                SelvaLix.Picture picture = new SelvaLix.Picture(new PictureBox() { Image = bt });
+                SelvaLix.Picture picture = new SelvaLix.Picture(pictureBox);
                 // The printed rectangle is placed relative to the 24x24 origin by subtracting the
                 // same offset that was given to SetImageArea.
                 picture.Rectangle = new Rectangle((int)(TotalImageArea.X - offetToMax24X24.X), (int)(TotalImageArea.Y - offetToMax24X24.Y), bt.Width, bt.Height);

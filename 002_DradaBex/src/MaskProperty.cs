@@ -100,6 +100,7 @@ namespace DradaBex
                 }
             }
             button.Image = (Image)b;
+            pen.Dispose();
         }
 
         public event ButtonPrevireClickEventHandler ButtonPreviewClick;

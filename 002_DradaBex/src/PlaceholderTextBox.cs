@@ -57,6 +57,7 @@ namespace DradaBex
                         Brush backBrush = new SolidBrush(BackColor);
                         // Clears whatever the native paint left before drawing the hint.
                         g.FillRectangle(backBrush, ClientRectangle);
+                        backBrush.Dispose();
 
                         Color color = CreateNeutralColor();
                         // Color.Empty means unset, so the blend is used.
@@ -64,6 +65,7 @@ namespace DradaBex
                         Brush brush = new SolidBrush(color);
 
                         g.DrawString(_placeholderText, Font, brush, 1.0f, 1.0f);
+                        brush.Dispose();
                     }
                 }
             }

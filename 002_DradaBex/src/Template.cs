@@ -105,6 +105,7 @@ namespace DradaBex
                         // one pixel past its size.
                         thumbg.DrawRectangle(Pens.LightGray, new Rectangle(0, 0, thumbSize.Width - 1, thumbSize.Height - 1));
                     }
+                    mimage.Dispose();
                 }
                 else
                 {

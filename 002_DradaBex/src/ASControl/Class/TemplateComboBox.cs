@@ -31,17 +31,18 @@ namespace ASControl.Class
             string text = (e.Index > -1) ? combo.Items[e.Index].ToString() : combo.Text;
 
             // 绘制文字
-            if (text == "Template2"|| text == "Create New Template")
+            if (text == template2 || text == create)
             {
                 // Separators appear only in the open list, never in the edit box.
                 if ((e.State & DrawItemState.ComboBoxEdit) != DrawItemState.ComboBoxEdit)
                 {
                     // Drawn on the last pixel row inside the item's bounds.
-                    e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Gray), 0, e.Bounds.Y + e.Bounds.Height - 1, e.Bounds.Width, e.Bounds.Y + e.Bounds.Height - 1);
+                    e.Graphics.DrawLine(System.Drawing.Pens.Gray, 0, e.Bounds.Y + e.Bounds.Height - 1, e.Bounds.Width, e.Bounds.Y + e.Bounds.Height - 1);
                 }
             }
             Brush brush = new SolidBrush(combo.ForeColor);
             e.Graphics.DrawString(text, combo.Font, brush, e.Bounds.X + textPosition.X, e.Bounds.Y + textPosition.Y);
+            brush.Dispose();
 
         }
     }

@@ -16,9 +16,12 @@ namespace SelvaLix
 			{
 				XmlSerializer serializer = new XmlSerializer(typeof(TYPE));
 				// UTF-8 without BOM matches what SaveXML writes.
-				StreamReader reader = new StreamReader(file, new UTF8Encoding(false));
-				value = (TYPE)serializer.Deserialize(reader);
-				reader.Close();
+				// The reader is closed also when the file cannot be deserialized.
+				using (StreamReader reader = new StreamReader(file, new UTF8Encoding(false)))
+				{
+					value = (TYPE)serializer.Deserialize(reader);
+					reader.Close();
+				}
 			}
 			catch
 			{
@@ -35,9 +38,12 @@ namespace SelvaLix
 			try
 			{
 				XmlSerializer serializer = new XmlSerializer(typeof(TYPE));
-				StreamReader reader = new StreamReader(file, new UTF8Encoding(false));
-				value = (TYPE)serializer.Deserialize(reader);
-				reader.Close();
+				// The reader is closed also when the file cannot be deserialized.
+				using (StreamReader reader = new StreamReader(file, new UTF8Encoding(false)))
+				{
+					value = (TYPE)serializer.Deserialize(reader);
+					reader.Close();
+				}
 				bResult = true;
 			}
 			catch
@@ -55,9 +61,11 @@ namespace SelvaLix
 			try
 			{
 				XmlSerializer serializer = new XmlSerializer(typeof(TYPE));
-				StreamWriter writer = new StreamWriter(file, false, new UTF8Encoding(false));
-				serializer.Serialize(writer, value);
-				writer.Close();
+				using (StreamWriter writer = new StreamWriter(file, false, new UTF8Encoding(false)))
+				{
+					serializer.Serialize(writer, value);
+					writer.Close();
+				}
 				bResult = true;
 			}
 			catch

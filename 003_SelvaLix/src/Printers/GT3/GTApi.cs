@@ -242,18 +242,22 @@ namespace SelvaLix.Printers.GT3
 			int iReturn;
 			rcImage.Width += rcImage.X-1;
 			rcImage.Height += rcImage.Y-1;
+			// GetHbitmap creates a GDI handle that must be deleted, also when the print call throws.
+			IntPtr hBitmap = IntPtr.Zero;
 			try
 			{
-				// GetHbitmap creates a GDI handle that must be deleted; if the print call throws,
-				// the handle is not released.
-				IntPtr hBitmap = bitmap.GetHbitmap();
+				hBitmap = bitmap.GetHbitmap();
 				iReturn = _PrintBitmap(szPrinter,Option,rcImage,hBitmap);
-				DeleteObject(hBitmap);
 			}
 			catch
 			{
 				// Any exception becomes -1999, so callers only ever see an error code.
 				iReturn = -1999;
+			}
+			finally
+			{
+				if (hBitmap != IntPtr.Zero)
+					DeleteObject(hBitmap);
 			}
 			return iReturn;
 		}
@@ -297,11 +301,13 @@ namespace SelvaLix.Printers.GT3
 			if (hBitmap != IntPtr.Zero) {
 				Bitmap bmp = Bitmap.FromHbitmap(hBitmap);
 				Rectangle rc = new Rectangle(Point.Empty, bmp.Size);
-				System.Drawing.Imaging.BitmapData bmpData = bmp.LockBits(rc,System.Drawing.Imaging.ImageLockMode.ReadOnly,bmp.PixelFormat);
-				// The new Bitmap wraps bmp's pixel memory through Scan0 instead of copying it, and
-				// reads it as 32bpp ARGB whatever bmp's own format is.
-				bitmap = new Bitmap(bmpData.Width,bmpData.Height,bmpData.Stride,System.Drawing.Imaging.PixelFormat.Format32bppArgb, bmpData.Scan0);
+				System.Drawing.Imaging.BitmapData bmpData = bmp.LockBits(rc,System.Drawing.Imaging.ImageLockMode.ReadOnly,System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+				// The pixels are locked as 32bpp ARGB whatever bmp's own format is, and copied out
+				// of the locked memory, which UnlockBits releases.
+				using (Bitmap locked = new Bitmap(bmpData.Width,bmpData.Height,bmpData.Stride,System.Drawing.Imaging.PixelFormat.Format32bppArgb, bmpData.Scan0))
+					bitmap = locked.Clone(rc, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				bmp.UnlockBits(bmpData);
+				bmp.Dispose();
 				DeleteObject(hBitmap);
 				// The preview is tagged as 150 dpi.
 				bitmap.SetResolution(150,150);

@@ -91,5 +91,25 @@ namespace AccuLine.Tests
 			manager.NewAction(new OverlayXUndoAction(20, 11, area, a.ID));
 			Assert.Empty(manager.RedoList);
 		}
+
+		[Fact]
+		public void SnapshotsUndoAndRedoWithNobodyListening()
+		{
+			Area area = new Area();
+			UndoManager manager = new UndoManager();
+			Overlay first = new Overlay(new PointF(0, 0), new SizeF(20, 20), 0, new Bitmap(20, 20));
+			Overlay second = (Overlay)first.Clone();
+			manager.NewAction(new TakeSnapshotUndoAction(first, null, area, first.ID));
+			area.SetBackground(first);
+			manager.NewAction(new TakeSnapshotUndoAction(second, first, area, second.ID));
+			area.SetBackground(second);
+
+			manager.Undo();
+			Assert.Same(first, area.Background);
+			manager.Undo();
+			Assert.Null(area.Background);
+			manager.Redo();
+			Assert.Same(first, area.Background);
+		}
 	}
 }

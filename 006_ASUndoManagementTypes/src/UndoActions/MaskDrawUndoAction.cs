@@ -51,12 +51,13 @@ namespace ASUndoManagement.Types.UndoActions
                     // Each point is stamped as a square or an ellipse, weight pixels across and
                     // centred on the point; with weight 10 and point (50,50) the box starts at
                     // (45,45).
+                    using (SolidBrush brush = new SolidBrush(color))
                     for (int u = 0; u < mask.Layers[i].Points.Count(); u++)
                     {
                         if (mask.Layers[i].Shape == MaskShape.Ellispse)
-                            g.FillEllipse(new SolidBrush(color), mask.Layers[i].Points[u].X - weight / 2, mask.Layers[i].Points[u].Y - weight / 2, weight, weight);
+                            g.FillEllipse(brush, mask.Layers[i].Points[u].X - weight / 2, mask.Layers[i].Points[u].Y - weight / 2, weight, weight);
                         else if (mask.Layers[i].Shape == MaskShape.Rectangular)
-                            g.FillRectangle(new SolidBrush(color), mask.Layers[i].Points[u].X - weight / 2, mask.Layers[i].Points[u].Y - weight / 2, weight, weight);
+                            g.FillRectangle(brush, mask.Layers[i].Points[u].X - weight / 2, mask.Layers[i].Points[u].Y - weight / 2, weight, weight);
                     }
                 }
             }

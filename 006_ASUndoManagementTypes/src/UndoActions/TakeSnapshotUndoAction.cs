@@ -25,15 +25,15 @@ namespace ASUndoManagement.Types.UndoActions
             // A null previous value means the area had no background before the snapshot, so
             // listeners get AfterNewUndoAction instead of the ordinary undo event.
             if (PreviousValue == null)
-                AfterNewUndoAction.Invoke();
+                AfterNewUndoAction?.Invoke();
             else
-                TakeSnapshotUndoActionUndo.Invoke();
+                TakeSnapshotUndoActionUndo?.Invoke();
         }
 
         public override void Redo()
         {
             (ReferenceObject as IAlignmentArea).SetBackground((IOverlay)NewValue);
-            TakeSnapshotUndoActionRedo.Invoke();
+            TakeSnapshotUndoActionRedo?.Invoke();
         }
 
         public delegate void AfterNewUndoActionEventHandler();

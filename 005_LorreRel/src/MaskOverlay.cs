@@ -110,6 +110,7 @@ namespace LorreRel
             graph.DrawImage(OverlayImage, new Rectangle(0, 0, OverlayImage.Width, OverlayImage.Height),
                                                               0, 0, OverlayImage.Width, OverlayImage.Height,
                                                               GraphicsUnit.Pixel, attr);
+            attr.Dispose();
             graph.Dispose();
             // The overlay image is replaced by the recolored bitmap; the earlier image is not
             // disposed here.

@@ -84,9 +84,9 @@ namespace LorreRel
                 // pixel wide source shown 1000 wide, f is 4, so the preview is stored at a quarter
                 // of the given image's size.
                 double f = Math.Max(SourceWidth / scalePixelsWidth, SourceHeight / scalePixelsHeight);
-                // When f is 1 or less the assigned image is dropped and previewImage keeps its
-                // previous value, so a small overlay has no preview and Draw falls back to the
-                // full image.
+                // When f is 1 or less the assigned image is dropped and so is any earlier
+                // preview, so a small overlay has no preview and Draw falls back to the full
+                // image.
                 if (f > 1)
                 {
                     Bitmap newImage = new Bitmap((int)(value.Width / f), (int)(value.Height / f));
@@ -96,6 +96,10 @@ namespace LorreRel
                     g.Dispose();
 
                     previewImage = newImage;
+                }
+                else
+                {
+                    previewImage = null;
                 }
             }
         }
@@ -602,6 +606,7 @@ namespace LorreRel
                 graph.FillEllipse(Brushes.LimeGreen, new RectangleF(p3.X - 5, p3.Y - 5, 10, 10));
                 graph.DrawEllipse(handlePen, new RectangleF(p3.X - 5, p3.Y - 5, 10, 10));
             }
+            handlePen.Dispose();
         }
 
         /// <summary>
@@ -784,10 +789,13 @@ namespace LorreRel
         #region IDisposable Members
 
         /// <summary>
-        /// Only the references are cleared; the images themselves are not disposed here.
+        /// The preview and the modified image, which the overlay makes or takes over, are
+        /// disposed; the overlay image, which the caller hands in, is only let go.
         /// </summary>
         public void Dispose()
         {
+            previewImage?.Dispose();
+            modifiedImage?.Dispose();
             previewImage = null;
             overlayImage = null;
             modifiedImage = null;

@@ -48,8 +48,8 @@ namespace AlroNor
                 if (f.MonikerString == moniker)
                     FilterInfo = f;
 
-            // Opens the filter once to read its output pins and formats; this filter is kept
-            // separately from the one the capture graph creates.
+            // Opens the filter once to read its output pins and formats; this filter is separate
+            // from the one the capture graph creates, and released once the formats are read.
             SetFormatInfos();
         }
 
@@ -151,6 +151,8 @@ namespace AlroNor
                 // Any non-null list counts, even an empty one.
                 if (StillFormatInfoList != null)
                     provideSnapshots = true;
+
+                Filter_Dispose();
 
             }
         }
@@ -282,9 +284,9 @@ namespace AlroNor
         private DateTime startTime;
         /// <summary>
         /// Public flag polled by the worker loop; setting it true asks for one still, and the loop
-        /// clears it.
+        /// clears it. Volatile, as the caller's thread sets it while the worker reads it.
         /// </summary>
-        public bool snapshotTrigger;
+        public volatile bool snapshotTrigger;
 
         /// <summary>
         /// Set by the caller while it waits for a still; cleared when a still has arrived.
@@ -307,11 +309,10 @@ namespace AlroNor
         public event Action RetryToConnect;
 
         /// <summary>
-        /// Raised from the worker thread; DeviceLost must have a handler or this throws inside the
-        /// worker.
+        /// Raised from the worker thread, also when nobody listens to DeviceLost.
         /// </summary>
         private void OnDeviceLost() {
-            DeviceLost(this);
+            DeviceLost?.Invoke(this);
             // On another thread, since the handler waits for this worker to end.
             ThreadPool.QueueUserWorkItem(state => RetryToConnect?.Invoke());
         }

@@ -76,7 +76,7 @@ namespace AccuLine
                 // throws OperationCanceledException and the error becomes -2029.
                 var cancelTokenSrc = new CancellationTokenSource();
                 cancelTokenSrc.CancelAfter(120000);
-                Task t = Task.Factory.StartNew(() =>
+                Task<int> t = Task.Factory.StartNew(() =>
                 {
                     StringBuilder comment = new StringBuilder();
                     int code = 0;
@@ -85,15 +85,15 @@ namespace AccuLine
                         snapshot, template, ref offsetX, ref offsetY, ref angle, ref comment
                     );
                     // A negative code from the fit is logged with the matcher's comment text and
-                    // reported as -2030, unless the wait has already timed out (-2029). offsetX,
-                    // offsetY and angle are then left unused.
-                    if (code < 0 && !cancelTokenSrc.IsCancellationRequested)
+                    // handed back; the waiting thread reports it as -2030. offsetX, offsetY and
+                    // angle are then left unused.
+                    if (code < 0)
                     {
                         Common.LogError(-2030, comment.ToString());
-                        errObj.SetError(-2030, null);
                     }
                     // The task owns the copy, so it is released once the fit is over.
                     snapshot.Dispose();
+                    return code;
                 }, cancelTokenSrc.Token);
 
                 try
@@ -101,6 +101,12 @@ namespace AccuLine
                     // Wait(token) only stops this thread from waiting. The task body never checks
                     // the token, so SetAutoAlignedOverlay may keep running after a timeout.
                     t.Wait(cancelTokenSrc.Token);
+                    // Only a fit that ends within the wait sets the error, so one that finishes
+                    // after a timeout leaves this run's result and the next run alone.
+                    if (t.Result < 0)
+                    {
+                        errObj.SetError(-2030, null);
+                    }
                 }
                 catch (OperationCanceledException)
                 {

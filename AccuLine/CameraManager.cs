@@ -224,8 +224,8 @@ namespace AccuLine
 			}
 
 			try {
-				var seeFiveRegex = new Regex(Common.devID_See3CAM_CU130);
-				if(seeFiveRegex.IsMatch(info.MonikerString)) {
+				var see3CamRegex = new Regex(Common.devID_See3CAM_CU130);
+				if(see3CamRegex.IsMatch(info.MonikerString)) {
 					Common.LogEvent("Instaniate See3Cam_CU130");
 					return new See3Cam_CU130(info.MonikerString);
 				}

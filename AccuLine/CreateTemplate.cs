@@ -18,7 +18,7 @@ namespace AccuLine
         /// argument class code
         /// 0 : OK
         /// -1 : Radio Button did not check
-        /// -2 : name branc
+        /// -2 : name blank
         /// -3 : same name
         /// -4 : not override
         /// </summary>
@@ -27,7 +27,7 @@ namespace AccuLine
             public const int OK = 0;
 
             public const int ERR_SELECT = -1;
-            public const int ERR_NAME_BRANC = -2;
+            public const int ERR_NAME_BLANK = -2;
             public const int ERR_SAME_NAME = -3;
             public const int ERR_NOT_OVERRIDE = -4;
         }
@@ -204,7 +204,7 @@ namespace AccuLine
             }
             else if (this.PlaceholderTextBoxName.Text == "")
             {
-                ret = Code.ERR_NAME_BRANC;
+                ret = Code.ERR_NAME_BLANK;
             }
             else
             {
@@ -228,7 +228,7 @@ namespace AccuLine
         /// <returns>
         /// 0 : OK
         /// -1 : Radio Button did not check
-        /// -2 : name branc
+        /// -2 : name blank
         /// -3 : same name
         /// -4 : not override
         /// </returns>
@@ -267,7 +267,7 @@ namespace AccuLine
             {
                 if (this.PlaceholderTextBoxName.Text == "")
                 {
-                    ret = Code.ERR_NAME_BRANC;
+                    ret = Code.ERR_NAME_BLANK;
                 }
                 else
                 {
@@ -332,7 +332,7 @@ namespace AccuLine
                             // "Select a template to overwrite."
                         );
                     break;
-                case Code.ERR_NAME_BRANC:
+                case Code.ERR_NAME_BLANK:
                     MessageBox.Show(
                         Properties.Resources.WarEnterName
                             // "Enter a template name"
@@ -357,9 +357,9 @@ namespace AccuLine
 
         private void ButtonHelp_Click(object sender, EventArgs e)
         {
-            CreateTemplateHelp Help = new CreateTemplateHelp();
-            Help.ShowDialog();
-            Help.Dispose();
+            CreateTemplateHelp help = new CreateTemplateHelp();
+            help.ShowDialog();
+            help.Dispose();
         }
 
         private void CreateTemplate_FormClosed(object sender, FormClosedEventArgs e)

@@ -554,7 +554,7 @@ namespace AccuLine
                 return;
             }
             overlay.Alpha = alpha;
-            if (!dragTrackBarTransParency)
+            if (!dragTrackBarTransparency)
             {
                 saveState(new OverlayAlphaUndoAction(alpha, previousAlpha, GTAlignmentArea, overlay.ID));
                 previousAlpha = alpha;
@@ -565,12 +565,12 @@ namespace AccuLine
 
         private void SelectProperties_TrackBarTransparencyMouseDown(object sender, MouseEventArgs e)
         {
-            dragTrackBarTransParency = true;
+            dragTrackBarTransparency = true;
         }
 
         private void SelectProperties_TrackBarTransparencyMouseUp(object sender, MouseEventArgs e)
         {
-            dragTrackBarTransParency = false;
+            dragTrackBarTransparency = false;
             Overlay overlay = GTAlignmentArea.SelectedOverlay;
             if (overlay != null && overlay.Alpha != previousAlpha)
             {

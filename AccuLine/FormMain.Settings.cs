@@ -174,7 +174,7 @@ namespace AccuLine
                 using (PrinterCalibration printerCalibration = new PrinterCalibration(alignmentMat))
                 {
                     printerCalibration.ShowDialog();
-                    if (printerCalibration.Complated)
+                    if (printerCalibration.Completed)
                     {
                         GTAlignmentArea.CalInfo = printerCalibration.CalibrationResult;
                         gtCalInfo = printerCalibration.GTCalibrationResult;

@@ -232,7 +232,7 @@ namespace AccuLine
                     string path = filePath  + "\\snapshot.jpg";
 
                     Common.LogEvent($"Output path : {path}");
-                    Bitmap size = (Bitmap)backData.ResultImage;
+                    Bitmap snapshot = (Bitmap)backData.ResultImage;
 
                     SnapshotInfo info = new SnapshotInfo();
 
@@ -252,7 +252,7 @@ namespace AccuLine
                         RectangleF rectangleF = new RectangleF(alignmentMat.EditablePageAreaOffset_16_X_18.X * ppiRatio, alignmentMat.EditablePageAreaOffset_16_X_18.Y * ppiRatio, alignmentMat.EditablePageArea_16_X_18.Width * ppiRatio, alignmentMat.EditablePageArea_16_X_18.Height * ppiRatio);
                         // Clone throws if the scaled rectangle reaches outside the image, and that
                         // lands in the general handler as -2001.
-                        size = size.Clone(rectangleF, PixelFormat.Format24bppRgb);
+                        snapshot = snapshot.Clone(rectangleF, PixelFormat.Format24bppRgb);
                         info.platen_size = "16x18";
                     }
                     else
@@ -270,19 +270,19 @@ namespace AccuLine
                         }
                         else if (GTPrinters.GetCurPrinter().Type == PrinterType.GR_1) {
                             RectangleF rectangleF = new RectangleF(alignmentMat.EditablePageAreaOffset_16_X_18.X * ppiRatio, alignmentMat.EditablePageAreaOffset_16_X_18.Y * ppiRatio, alignmentMat.EditablePageArea_16_X_18.Width * ppiRatio, alignmentMat.EditablePageArea_16_X_18.Height * ppiRatio);
-                            size = size.Clone(rectangleF, PixelFormat.Format24bppRgb);
+                            snapshot = snapshot.Clone(rectangleF, PixelFormat.Format24bppRgb);
                             info.platen_size = "16x18";
                         }
                         else
                         {
                             RectangleF rectangleF = new RectangleF(alignmentMat.EditablePageAreaOffset_16_X_21.X * ppiRatio, alignmentMat.EditablePageAreaOffset_16_X_21.Y * ppiRatio, alignmentMat.EditablePageArea_16_X_21.Width * ppiRatio, alignmentMat.EditablePageArea_16_X_21.Height * ppiRatio);
-                            size = size.Clone(rectangleF, PixelFormat.Format24bppRgb);
+                            snapshot = snapshot.Clone(rectangleF, PixelFormat.Format24bppRgb);
                             info.platen_size = "16x21";
 
                         }
                     }
-                    size.Save(Path.Combine(filePath, "snapshot.jpg"));
-                    size.Dispose();
+                    snapshot.Save(Path.Combine(filePath, "snapshot.jpg"));
+                    snapshot.Dispose();
                     backData.ResultImage.Dispose();
 
 

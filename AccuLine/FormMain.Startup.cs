@@ -161,7 +161,7 @@ namespace AccuLine
 
         private void ToolStripMenuItemAboutAccuLine_Click(object sender, EventArgs e)
         {
-            MessageBox.Show(GTSeriese + Environment.NewLine + "Version " + typeof(FormMain).Assembly.GetName().Version, ToolStripMenuItemAboutAccuLine.Text.Replace("&", ""));
+            MessageBox.Show(GTSeries + Environment.NewLine + "Version " + typeof(FormMain).Assembly.GetName().Version, ToolStripMenuItemAboutAccuLine.Text.Replace("&", ""));
         }
 
         private void FormMain_Resize(object sender, EventArgs e)

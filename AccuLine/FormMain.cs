@@ -56,7 +56,7 @@ namespace AccuLine
 
         public Guid Category { get; set; }
 
-        private string GTSeriese;
+        private string GTSeries;
 
         private System.Drawing.Bitmap snapshotImage = null;
         private GT300AlignmentFeatureSet alignmentMat = null;
@@ -89,7 +89,7 @@ namespace AccuLine
         int checkGTX6 = -1;
         int checkGTX6SP = -1;
 
-        bool dragTrackBarTransParency = false;
+        bool dragTrackBarTransparency = false;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -180,10 +180,10 @@ namespace AccuLine
             SetLogFilePath();
             LogEvent("=====  Application Start  =====");
 
-            GTSeriese = "AccuLine";
-            this.Text = GTSeriese;
-            ToolStripMenuItemAboutAccuLine.Text = ToolStripMenuItemAboutAccuLine.Text.Replace("AccuLine", GTSeriese);
-            LogEvent("Application Name : " + GTSeriese);
+            GTSeries = "AccuLine";
+            this.Text = GTSeries;
+            ToolStripMenuItemAboutAccuLine.Text = ToolStripMenuItemAboutAccuLine.Text.Replace("AccuLine", GTSeries);
+            LogEvent("Application Name : " + GTSeries);
 
             ComboBoxPrinters.DrawMode = DrawMode.OwnerDrawFixed;
             ComboBoxPrinters.ItemHeight = 18;
@@ -241,7 +241,7 @@ namespace AccuLine
             string snapCalFile = appSettingsFolder + "\\sanpcal.txt";
             string logFile = appSettingsFolder + "\\Logging\\asexc.log";
 
-            IpcServerChannel GetServerChannel;
+            IpcServerChannel serverChannel;
 
             if (hasPrevCalData && !(File.Exists(ymlFile) && File.Exists(gtSnapCalFile) && File.Exists(snapCalFile)))
             {
@@ -332,8 +332,8 @@ namespace AccuLine
             ComboBoxAutoLayout.DrawItem += ComboBoxAutoLayout_DrawItem;
 
             /* Remoting */
-            GetServerChannel = new IpcServerChannel("AccuLineProcess");
-            ChannelServices.RegisterChannel(GetServerChannel, (object)GetServerChannel is ISecurableChannel);
+            serverChannel = new IpcServerChannel("AccuLineProcess");
+            ChannelServices.RegisterChannel(serverChannel, (object)serverChannel is ISecurableChannel);
             remObjTakeSnapshot = new RemoteTakeSnapshot();
             remObjTakeSnapshot.OnTakeSnapshot += OnTakeSnapshotFromApi;
             remObjTakeSnapshot.OnTakeSnapshotWithInfo += OnTakeSnapshotWithInfoFromApi;

@@ -135,7 +135,7 @@ namespace AccuLine
         /// </summary>
         protected bool WakeupWindow()
         {
-            bool flag = false;
+            bool woken = false;
 
             Process current = Process.GetCurrentProcess();
             Process[] processes = Process.GetProcessesByName(current.ProcessName);
@@ -159,10 +159,10 @@ namespace AccuLine
                 {
                     Win32Api.ShowWindowAsync(prevProcess.MainWindowHandle, Win32Api.SW_RESTORE);
                 }
-                flag = Win32Api.SetForegroundWindow(prevProcess.MainWindowHandle);
+                woken = Win32Api.SetForegroundWindow(prevProcess.MainWindowHandle);
             }
 
-            return flag;
+            return woken;
         }
         #endregion aux methods
     }

@@ -99,13 +99,13 @@ namespace AccuLine.Tests
 				IntPtr handle = step.Handle;
 				step.Visible = true;
 				Stopwatch watch = Stopwatch.StartNew();
-				while (!step.Complated && watch.ElapsedMilliseconds < 30000)
+				while (!step.Completed && watch.ElapsedMilliseconds < 30000)
 				{
 					Application.DoEvents();
 					Thread.Sleep(50);
 				}
 
-				Assert.True(step.Complated, step.Controls.Find("LabelError", true)[0].Text);
+				Assert.True(step.Completed, step.Controls.Find("LabelError", true)[0].Text);
 				Assert.Equal(4, step.GTCalibrationResult.Marks.Count);
 				Assert.All(new[] { "CB_Matrix.yml", "gtSanpcal.txt", "sanpcal.txt" }, f => Assert.True(File.Exists(Path.Combine(folder, f))));
 			}

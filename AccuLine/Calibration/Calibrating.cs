@@ -32,7 +32,7 @@ namespace AccuLine.Calibration
 
         public CalibrationInfo CalibrationResult { get; set; }
         public GTCalibrationInfo GTCalibrationResult { get; set; }
-        public bool Complated { get; private set; }
+        public bool Completed { get; private set; }
 
         /// <summary>
         /// Set when the dialog closes; a snapshot that arrives afterwards is not used.
@@ -75,7 +75,7 @@ namespace AccuLine.Calibration
 
         private void StartCalibration()
         {
-            Complated = false;
+            Completed = false;
             ButtonCalibrate.Enabled = false;
             ButtonFinish.Enabled = false;
             LabelWorking.Visible = true;
@@ -111,7 +111,7 @@ namespace AccuLine.Calibration
                         alignmentFeatureSet.SaveCalibrationInfo(path, calInfo, gtCalInfo);
                         CalibrationResult = calInfo;
                         GTCalibrationResult = gtCalInfo;
-                        Complated = true;
+                        Completed = true;
                         Common.LogEvent("Calibration completed");
                         message = "";
                         break;
@@ -157,11 +157,11 @@ namespace AccuLine.Calibration
         private void ShowResult(string message)
         {
             LabelWorking.Visible = false;
-            LabelComplete.Visible = Complated;
+            LabelComplete.Visible = Completed;
             LabelError.Text = message;
-            LabelError.Visible = !Complated;
-            ButtonCalibrate.Enabled = !Complated;
-            ButtonFinish.Enabled = Complated;
+            LabelError.Visible = !Completed;
+            ButtonCalibrate.Enabled = !Completed;
+            ButtonFinish.Enabled = Completed;
         }
 
         private void ButtonCalibrate_Click(object sender, EventArgs e)

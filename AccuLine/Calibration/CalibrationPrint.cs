@@ -325,7 +325,7 @@ namespace AccuLine.Calibration
                 }
                 else
                 {
-                    bool noP = false;
+                    bool found = false;
                     // The loop stops before the last entry, so a restored selection never lands on
                     // it.
                     for (int i = 0; i < (ComboBoxPrinters.Items.Count - 1); ++i)
@@ -333,11 +333,11 @@ namespace AccuLine.Calibration
                         if (ComboBoxPrinters.Items[i].ToString() == currentName)
                         {
                             ComboBoxPrinters.SelectedIndex = i;
-                            noP = true;
+                            found = true;
                             break;
                         }
                     }
-                    if (!noP)
+                    if (!found)
                     {
                         ComboBoxPrinters.SelectedIndex = 0;
                     }

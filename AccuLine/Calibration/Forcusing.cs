@@ -318,12 +318,12 @@ namespace AccuLine.Calibration
                 }
                 else
                 {
-                    PointF emtpy = new PointF(0, 0);
-                    p1 = emtpy;
-                    p2 = emtpy;
-                    p3 = emtpy;
-                    p4 = emtpy;
-                    p5 = emtpy;
+                    PointF empty = new PointF(0, 0);
+                    p1 = empty;
+                    p2 = empty;
+                    p3 = empty;
+                    p4 = empty;
+                    p5 = empty;
                 }
 
                 // Each window start is the corner minus half the window size, so the window is
@@ -385,11 +385,11 @@ namespace AccuLine.Calibration
         {
             switch ( type )
             {
-                case CameraType.See3CAM_CU130: // See3CAM_CU130
+                case CameraType.See3Cam_CU130:
                     TrackBarFocus.Minimum = AlroNor.See3Cam_CU130.minFocusLevel;
                     TrackBarFocus.Maximum = AlroNor.See3Cam_CU130.maxFocusLevel;
                     break;
-                case CameraType.Logitech_C930e:
+                case CameraType.Logicool_Brio:
                     TrackBarFocus.Minimum = AlroNor.Logicool_BRIO.minFocusLevel;
                     TrackBarFocus.Maximum = AlroNor.Logicool_BRIO.maxFocusLevel;
                     break;

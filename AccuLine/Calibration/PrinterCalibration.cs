@@ -44,7 +44,7 @@ namespace AccuLine.Calibration
             set { calibratingCtrl.GTCalibrationResult = value; }
         }
 
-        public bool Complated { get { return calibratingCtrl.Complated; } }
+        public bool Completed { get { return calibratingCtrl.Completed; } }
 
         #endregion
 

@@ -30,7 +30,7 @@ namespace AccuLine
             this.PictureBoxOK = new System.Windows.Forms.PictureBox();
             this.PictureBoxNG1 = new System.Windows.Forms.PictureBox();
             this.PictureBoxNG2 = new System.Windows.Forms.PictureBox();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.PictureBoxExample = new System.Windows.Forms.PictureBox();
             this.LabelTitle = new System.Windows.Forms.Label();
             this.LabelDescription = new System.Windows.Forms.Label();
             this.LabelExample = new System.Windows.Forms.Label();
@@ -41,7 +41,7 @@ namespace AccuLine
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxOK)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxNG1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxNG2)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PictureBoxExample)).BeginInit();
             this.SuspendLayout();
             // 
             // PictureBoxOK
@@ -65,12 +65,12 @@ namespace AccuLine
             this.PictureBoxNG2.Name = "PictureBoxNG2";
             this.PictureBoxNG2.TabStop = false;
             // 
-            // pictureBox1
+            // PictureBoxExample
             // 
-            resources.ApplyResources(this.pictureBox1, "pictureBox1");
-            this.pictureBox1.Image = global::AccuLine.Properties.Resources.Star_ichimatsu;
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.TabStop = false;
+            resources.ApplyResources(this.PictureBoxExample, "PictureBoxExample");
+            this.PictureBoxExample.Image = global::AccuLine.Properties.Resources.Star_ichimatsu;
+            this.PictureBoxExample.Name = "PictureBoxExample";
+            this.PictureBoxExample.TabStop = false;
             // 
             // LabelTitle
             // 
@@ -121,7 +121,7 @@ namespace AccuLine
             this.Controls.Add(this.LabelExample);
             this.Controls.Add(this.LabelDescription);
             this.Controls.Add(this.LabelTitle);
-            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.PictureBoxExample);
             this.Controls.Add(this.PictureBoxNG2);
             this.Controls.Add(this.PictureBoxNG1);
             this.Controls.Add(this.PictureBoxOK);
@@ -129,7 +129,7 @@ namespace AccuLine
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxOK)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxNG1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxNG2)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PictureBoxExample)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -139,7 +139,7 @@ namespace AccuLine
         private System.Windows.Forms.PictureBox PictureBoxOK;
         private System.Windows.Forms.PictureBox PictureBoxNG1;
         private System.Windows.Forms.PictureBox PictureBoxNG2;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox PictureBoxExample;
         private System.Windows.Forms.Label LabelTitle;
         private System.Windows.Forms.Label LabelDescription;
         private System.Windows.Forms.Label LabelExample;

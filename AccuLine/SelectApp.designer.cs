@@ -27,7 +27,7 @@ namespace AccuLine
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelectApp));
-            this.label1 = new System.Windows.Forms.Label();
+            this.LabelDescription = new System.Windows.Forms.Label();
             this.RadioButtonAccuLineGTX4 = new System.Windows.Forms.RadioButton();
             this.RadioButtonAccuLineGT3 = new System.Windows.Forms.RadioButton();
             this.RadioButtonAS300X = new System.Windows.Forms.RadioButton();
@@ -36,10 +36,10 @@ namespace AccuLine
             this.ButtonOK = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // label1
+            // LabelDescription
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.LabelDescription, "LabelDescription");
+            this.LabelDescription.Name = "LabelDescription";
             // 
             // RadioButtonAccuLineGTX4
             // 
@@ -98,7 +98,7 @@ namespace AccuLine
             this.Controls.Add(this.RadioButtonAS300X);
             this.Controls.Add(this.RadioButtonAccuLineGT3);
             this.Controls.Add(this.RadioButtonAccuLineGTX4);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.LabelDescription);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "SelectApp";
@@ -109,7 +109,7 @@ namespace AccuLine
 		}
 		#endregion
 
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label LabelDescription;
         private System.Windows.Forms.RadioButton RadioButtonAccuLineGTX4;
         private System.Windows.Forms.RadioButton RadioButtonAccuLineGT3;
         private System.Windows.Forms.RadioButton RadioButtonAS300X;

@@ -18,7 +18,7 @@ namespace AccuLine.Calibration
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Forcusing));
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.PanelDescription = new System.Windows.Forms.Panel();
             this.LabelDescription = new System.Windows.Forms.Label();
             this.LabelTitle = new System.Windows.Forms.Label();
             this.ButtonBack = new System.Windows.Forms.Button();
@@ -35,7 +35,7 @@ namespace AccuLine.Calibration
             this.CheckBoxFocusAuto = new System.Windows.Forms.CheckBox();
             this.TrackBarFocus = new System.Windows.Forms.TrackBar();
             this.LabelFocus = new System.Windows.Forms.Label();
-            this.panel1.SuspendLayout();
+            this.PanelDescription.SuspendLayout();
             this.PanelContrast.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxCapture)).BeginInit();
             this.FocusError.SuspendLayout();
@@ -44,13 +44,13 @@ namespace AccuLine.Calibration
             ((System.ComponentModel.ISupportInitialize)(this.TrackBarFocus)).BeginInit();
             this.SuspendLayout();
             // 
-            // panel1
+            // PanelDescription
             // 
-            this.panel1.BackColor = System.Drawing.SystemColors.ControlLightLight;
-            this.panel1.Controls.Add(this.LabelDescription);
-            this.panel1.Controls.Add(this.LabelTitle);
-            resources.ApplyResources(this.panel1, "panel1");
-            this.panel1.Name = "panel1";
+            this.PanelDescription.BackColor = System.Drawing.SystemColors.ControlLightLight;
+            this.PanelDescription.Controls.Add(this.LabelDescription);
+            this.PanelDescription.Controls.Add(this.LabelTitle);
+            resources.ApplyResources(this.PanelDescription, "PanelDescription");
+            this.PanelDescription.Name = "PanelDescription";
             // 
             // LabelDescription
             // 
@@ -168,11 +168,11 @@ namespace AccuLine.Calibration
             this.Controls.Add(this.PanelContrast);
             this.Controls.Add(this.ButtonBack);
             this.Controls.Add(this.ButtonNext);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.PanelDescription);
             this.Name = "Forcusing";
             this.VisibleChanged += new System.EventHandler(this.Forcusing_VisibleChanged);
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
+            this.PanelDescription.ResumeLayout(false);
+            this.PanelDescription.PerformLayout();
             this.PanelContrast.ResumeLayout(false);
             this.PanelContrast.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.PictureBoxCapture)).EndInit();
@@ -188,7 +188,7 @@ namespace AccuLine.Calibration
 
         #endregion
 
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel PanelDescription;
         private System.Windows.Forms.Label LabelTitle;
         private System.Windows.Forms.Label LabelDescription;
         private System.Windows.Forms.Button ButtonBack;

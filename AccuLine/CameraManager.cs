@@ -207,8 +207,7 @@ namespace AccuLine
 					}
 				} catch(Exception e) {
 					this.CameraInitialized = false;
-					Exception addedException = new Exception("Camera failed to initialize during initization process.", e);
-					throw addedException;
+					throw new Exception("Camera failed to initialize during initization process.", e);
 				}
 			}
 		}

@@ -105,7 +105,7 @@ namespace AccuLine
         {
             // An empty template is set here so that GetCreatedTemplate never returns null, even
             // when the dialog is cancelled.
-            this.createdTemplate = new Template("", (Bitmap)null, (Bitmap)null);    // init
+            this.createdTemplate = new Template("", null, null);    // init
 
             this.TemplateList = tList;
 
@@ -368,7 +368,6 @@ namespace AccuLine
             // what they were when the dialog opened.
             for (int i = 0; i < Overlays.Count; i++)
             {
-                LorreRel.Overlay item = (LorreRel.Overlay)Overlays[i];
                 if (i == this.orgSelectedIndex)
                 {
                     Overlays[i].Selected = true;

@@ -79,8 +79,7 @@ namespace AccuLine
                 Task<int> t = Task.Factory.StartNew(() =>
                 {
                     StringBuilder comment = new StringBuilder();
-                    int code = 0;
-                    code = this.alignmentMat.SetAutoAlignedOverlay
+                    int code = this.alignmentMat.SetAutoAlignedOverlay
                     (
                         snapshot, template, ref offsetX, ref offsetY, ref angle, ref comment
                     );
@@ -140,8 +139,8 @@ namespace AccuLine
                                                                         Common.GetAngleRadiansFromAngleDegrees(-angle));
                     newOverlay.Angle = newOverlay.Angle + (float)angle;
 
-                    float newX = (float)(offsetX + point.X - platenOffset.X + GTAlignmentArea.EditablePageArea.X);
-                    float newY = (float)(offsetY + point.Y - platenOffset.Y + GTAlignmentArea.EditablePageArea.Y);
+                    float newX = offsetX + point.X - platenOffset.X + GTAlignmentArea.EditablePageArea.X;
+                    float newY = offsetY + point.Y - platenOffset.Y + GTAlignmentArea.EditablePageArea.Y;
                     newOverlay.CenterPoint = new PointF(newX, newY);
                 }
             }

@@ -355,7 +355,6 @@ namespace AccuLine
         ErrorDetailes MakeImagePlatenOnly(GT_BWData backData, bool fromApi)
         {
             ErrorDetailes retObj = new ErrorDetailes();
-            GT_BWData BWData = backData;
 
             SetProgressBarValue(5, fromApi);
 
@@ -713,7 +712,7 @@ namespace AccuLine
         {
             ApplicationSettings applicationSettings = new ApplicationSettings();
 
-            DialogResult applicationSettingsDialog = applicationSettings.ShowDialog();
+            applicationSettings.ShowDialog();
         }
 
         protected override void Dispose(bool disposing)

@@ -54,7 +54,7 @@ namespace AccuLine
                                 // Only the unsupported-model and printer-not-found codes get their
                                 // own messages. Every other failing code falls through to the
                                 // generic internal-app message.
-                                switch ((SelvaLix.Types.ErrorCode)ret)
+                                switch (ret)
                                 {
                                     case SelvaLix.Types.ErrorCode.PCU_ERROR_XPRO_MODEL_UNSUPPORTED:
                                         //unsupported model
@@ -142,9 +142,9 @@ namespace AccuLine
 
                     int contrastVal = (int)MyNumericUpDownBlackLevel.Value;
 
-                    Bitmap newBitmap = SelvaLix.Code.Common.AdjustContrast((Bitmap)currentOverlay.OverlayImage, (float)contrastVal);
+                    Bitmap newBitmap = SelvaLix.Code.Common.AdjustContrast((Bitmap)currentOverlay.OverlayImage, contrastVal);
                     currentOverlay.BlackLevel = (int)MyNumericUpDownBlackLevel.Value;
-                    currentOverlay.SetModifiedImage((Image)newBitmap);
+                    currentOverlay.SetModifiedImage(newBitmap);
                     currentOverlay.UseModifiedImage = true;
                 }
                 // This runs even when there is no background. If GTAlignmentArea itself is null,

@@ -272,8 +272,6 @@ namespace AccuLine
                 {
                     var selFile = selFolder + "\\CB_Matrix.yml";
 
-                    FileStream f = null;
-
                     try
                     {
                         var selLogFile = selFolder + "\\Logging\\asexc.log";
@@ -293,10 +291,6 @@ namespace AccuLine
                     catch
                     {
                         LogEvent("Calibration file did not moved.");
-                    }
-                    finally
-                    {
-                        f?.Close();
                     }
 
                 }

@@ -151,7 +151,6 @@ namespace AccuLine.Calibration
         /// </summary>
         private void LabelToCameraSetting_Click(object sender, EventArgs e)
         {
-            string curKey = Settings.Default.CurrentCameraDevice;
             CameraSettings frmSetting = new CameraSettings();
             // The settings dialog receives live frames only while it is open.
             cameraManager.GetNewFrame += new GetNewFrameEventHandler(frmSetting.CameraSettings_GetNewFrame);  // Setting Event for Camera Frame Setting

@@ -30,12 +30,11 @@ namespace AccuLine.Calibration
         /// <param name="graph"> Graphics to draw shape</param>
         private void DrawOutline(Graphics graph)
         {
-            Graphics G = graph;
             Pen RectangularPen = new Pen(Color.Red);
 
             // A 1-pixel pen draws the right and bottom edges at x + width and y + height.
             // Subtracting 1 keeps them inside the panel, so 298x40 spans 0-297 by 0-39.
-            G.DrawRectangle(RectangularPen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+            graph.DrawRectangle(RectangularPen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
             // The graphics belongs to the paint event; only the pen is this method's own.
             RectangularPen.Dispose();
         }

@@ -517,7 +517,7 @@ namespace AccuLine {
             this.ButtonPrint.Image = global::AccuLine.Properties.Resources.ic_printer_3_3;
             this.ButtonPrint.Name = "ButtonPrint";
             this.ButtonPrint.Radius = 10;
-            this.ButtonPrint.Shurink = 4;
+            this.ButtonPrint.Shrink = 4;
             this.ToolTipTopMenu.SetToolTip(this.ButtonPrint, resources.GetString("ButtonPrint.ToolTip"));
             this.ButtonPrint.UseVisualStyleBackColor = false;
             this.ButtonPrint.Click += new System.EventHandler(this.ButtonPrint_Click);
@@ -536,7 +536,7 @@ namespace AccuLine {
             this.ButtonTakeSnapshot.Image = global::AccuLine.Properties.Resources.ic_camera_3_3;
             this.ButtonTakeSnapshot.Name = "ButtonTakeSnapshot";
             this.ButtonTakeSnapshot.Radius = 10;
-            this.ButtonTakeSnapshot.Shurink = 4;
+            this.ButtonTakeSnapshot.Shrink = 4;
             this.ToolTipTopMenu.SetToolTip(this.ButtonTakeSnapshot, resources.GetString("ButtonTakeSnapshot.ToolTip"));
             this.ButtonTakeSnapshot.UseVisualStyleBackColor = false;
             this.ButtonTakeSnapshot.Click += new System.EventHandler(this.ButtonTakeSnapshot_Click);

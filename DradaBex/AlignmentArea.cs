@@ -77,7 +77,7 @@ namespace DradaBex
 
 		#endregion Scaling
 
-		#region Clibpoard
+		#region Clipboard
 
 		/// <summary>
 		/// Clipboard
@@ -89,7 +89,7 @@ namespace DradaBex
 		/// </summary>
 		private int pasteCount = 0;
 
-		#endregion Clibpoard
+		#endregion Clipboard
 
 		#endregion Variables
 
@@ -560,30 +560,30 @@ namespace DradaBex
 
 				if (CurrentDragAndDropState == DragAndDropState.None)
 				{
-					bool isSelectedTest = false;
+					bool overlayHit = false;
 
 					#region Visibility
 					
 					if (SelectedOverlay != null)
 					{
-						List<MouseOverlayLocationStatus> testMouse = new List<MouseOverlayLocationStatus>();
+						List<MouseOverlayLocationStatus> mouseStatuses = new List<MouseOverlayLocationStatus>();
 						foreach (Overlay drawOverlay in Overlays)
 						{
-							testMouse.Add(drawOverlay.GetMouseLocationStatus(mouseLocationWorld, scalingInfo));
+							mouseStatuses.Add(drawOverlay.GetMouseLocationStatus(mouseLocationWorld, scalingInfo));
 						}
 
 						//Backwards Visibility
-						int temp_count = testMouse.Count;
+						int temp_count = mouseStatuses.Count;
 
 						// Walks from the end because later overlays are drawn on top; the topmost
 						// hit wins.
 						for (int i = temp_count - 1; i >= 0; i--)
 						{
-							if (testMouse[i] != MouseOverlayLocationStatus.NA)
+							if (mouseStatuses[i] != MouseOverlayLocationStatus.NA)
 							{
-								CurrentMouseLocationStatus = testMouse[i];
+								CurrentMouseLocationStatus = mouseStatuses[i];
 								overlayMouseIsOver = (Overlay)Overlays[i];
-								isSelectedTest = true;
+								overlayHit = true;
 								break;
 							}
 						}
@@ -593,7 +593,7 @@ namespace DradaBex
 					// overlay that was hit. CurrentMouseLocationStatus holds the status of the
 					// last overlay tested, so Inner is set again afterwards if any overlay
 					// reported it.
-					if (isSelectedTest == false)
+					if (overlayHit == false)
 					{
 						bool isInside = false;
 						foreach (Overlay drawOverlay in Overlays)
@@ -627,22 +627,22 @@ namespace DradaBex
 						int width = (int)(200f * Mask.weight / scalingInfo.DrawingAreaToImageScaleFactor * Common.GetContentsSizeScaleFactor(Handle) * zoom);
 						int height = (int)(200f * Mask.weight / scalingInfo.DrawingAreaToImageScaleFactor * Common.GetContentsSizeScaleFactor(Handle) * zoom);
 
-						Bitmap cursourImage;
+						Bitmap cursorImage;
 						if (width < 25 || height < 25)
 						{
-							cursourImage = new Bitmap(25, 25);
+							cursorImage = new Bitmap(25, 25);
 						}
 						else
 						{
-							cursourImage = new Bitmap(width, height);
+							cursorImage = new Bitmap(width, height);
 						}
 
-						PointF center = new PointF(cursourImage.Width / 2f, cursourImage.Height / 2f);
+						PointF center = new PointF(cursorImage.Width / 2f, cursorImage.Height / 2f);
 
-						Graphics g = Graphics.FromImage(cursourImage);
+						Graphics g = Graphics.FromImage(cursorImage);
 
 						Brush colorFill = new SolidBrush(Mask.color);
-						Pen thickBorder = new Pen(Color.Black, 1);
+						Pen borderPen = new Pen(Color.Black, 1);
 
 						switch (Mask.shape)
 						{
@@ -651,7 +651,7 @@ namespace DradaBex
 								
 								if (Mask.color == Color.Transparent)
 								{
-									g.DrawEllipse(thickBorder, new RectangleF(center.X - width / 2f, center.Y - height / 2f, width - 1, height - 1));
+									g.DrawEllipse(borderPen, new RectangleF(center.X - width / 2f, center.Y - height / 2f, width - 1, height - 1));
 								}
 								break;
 
@@ -660,39 +660,39 @@ namespace DradaBex
 
 								if (Mask.color == Color.Transparent)
 								{
-									g.DrawRectangle(thickBorder, new Rectangle((int)(center.X - width / 2f), (int)(center.Y - height / 2f), width - 1, height - 1));
+									g.DrawRectangle(borderPen, new Rectangle((int)(center.X - width / 2f), (int)(center.Y - height / 2f), width - 1, height - 1));
 								}
 								break;
 
 							default:
 								break;
 						}
-						Bitmap visualPlus;
+						Bitmap signIcon;
 
 						if (Mask.color != Color.Transparent)
 						{
-							visualPlus = Properties.Resources.icon_plus;
+							signIcon = Properties.Resources.icon_plus;
 						}
 						else
 						{
-							visualPlus = Properties.Resources.icon_minus;
+							signIcon = Properties.Resources.icon_minus;
 						}
 
-						visualPlus.SetResolution(96, 96);
+						signIcon.SetResolution(96, 96);
 
-						g.DrawImage(visualPlus, new Point((int)(center.X - visualPlus.Width / 2f), (int)(center.Y - visualPlus.Width / 2f)));
+						g.DrawImage(signIcon, new Point((int)(center.X - signIcon.Width / 2f), (int)(center.Y - signIcon.Width / 2f)));
 
 						Cursor origCursor = this.Cursor;
 						// A new icon cursor is made on every mouse move with the mask tool, so the
 						// handle of the previous one is destroyed here.
-						this.Cursor = new Cursor(cursourImage.GetHicon());
+						this.Cursor = new Cursor(cursorImage.GetHicon());
 
 						g.Dispose();
 						// The icon is a copy, so the pieces it was drawn from are freed.
 						colorFill.Dispose();
-						thickBorder.Dispose();
-						visualPlus.Dispose();
-						cursourImage.Dispose();
+						borderPen.Dispose();
+						signIcon.Dispose();
+						cursorImage.Dispose();
 
 						if (this.Cursor != null)
 						{
@@ -828,7 +828,7 @@ namespace DradaBex
 				{
 					#region Resize of object on mouse click
 
-					SizeF orignalDimensions;
+					SizeF originalDimensions;
 					switch (CurrentDragAndDropState)
 					{
 						case DragAndDropState.Move:
@@ -863,8 +863,8 @@ namespace DradaBex
 								PointF tempPoint = new PointF(mouseLocationWorld.X - SelectedOverlay.CenterPoint.X, mouseLocationWorld.Y - SelectedOverlay.CenterPoint.Y);
 								rotatePointOfOverlay = Common.RotatePoint(tempPoint, SelectedOverlay.AngleRadians);
 
-								orignalDimensions = new SizeF(SelectedOverlay.ScalePixelsWidth, SelectedOverlay.ScalePixelsHeight);
-								SizeF orignalDimensionofHalf = new SizeF(orignalDimensions.Width / 2f, orignalDimensions.Height / 2f);
+								originalDimensions = new SizeF(SelectedOverlay.ScalePixelsWidth, SelectedOverlay.ScalePixelsHeight);
+								SizeF orignalDimensionofHalf = new SizeF(originalDimensions.Width / 2f, originalDimensions.Height / 2f);
 
 								rotatePointOfOverlay.X = rotatePointOfOverlay.X + SelectedOverlay.CenterPoint.X;
 								rotatePointOfOverlay.Y = rotatePointOfOverlay.Y + SelectedOverlay.CenterPoint.Y;
@@ -890,19 +890,19 @@ namespace DradaBex
 										break;
 
 									case MouseOverlayLocationStatus.VTop:
-										newImageSize = new SizeF(Math.Abs(orignalDimensions.Width), SelectedOverlay.GetImageBottomRightLocationDeRotate().Y - rotatePointOfOverlay.Y);
+										newImageSize = new SizeF(Math.Abs(originalDimensions.Width), SelectedOverlay.GetImageBottomRightLocationDeRotate().Y - rotatePointOfOverlay.Y);
 										break;
 
 									case MouseOverlayLocationStatus.VRight:
-										newImageSize = new SizeF(rotatePointOfOverlay.X - SelectedOverlay.GetImageTopLeftLocationDeRotate().X, Math.Abs(orignalDimensions.Height));
+										newImageSize = new SizeF(rotatePointOfOverlay.X - SelectedOverlay.GetImageTopLeftLocationDeRotate().X, Math.Abs(originalDimensions.Height));
 										break;
 
 									case MouseOverlayLocationStatus.VLeft:
-										newImageSize = new SizeF(Math.Abs(orignalDimensions.Width), rotatePointOfOverlay.Y - SelectedOverlay.GetImageTopLeftLocationDeRotate().Y);
+										newImageSize = new SizeF(Math.Abs(originalDimensions.Width), rotatePointOfOverlay.Y - SelectedOverlay.GetImageTopLeftLocationDeRotate().Y);
 										break;
 
 									case MouseOverlayLocationStatus.VBottom:
-										newImageSize = new SizeF(SelectedOverlay.GetImageBottomRightLocationDeRotate().X - rotatePointOfOverlay.X, Math.Abs(orignalDimensions.Height));
+										newImageSize = new SizeF(SelectedOverlay.GetImageBottomRightLocationDeRotate().X - rotatePointOfOverlay.X, Math.Abs(originalDimensions.Height));
 										break;
 								}
 
@@ -938,8 +938,8 @@ namespace DradaBex
 								// The center moves by half the size change so the edge opposite
 								// the dragged handle stays put. Example: width 400 to 500 gives
 								// changex 50.
-								float changex = (SelectedOverlay.ScalePixelsWidth - orignalDimensions.Width) / 2;
-								float changey = (SelectedOverlay.ScalePixelsHeight - orignalDimensions.Height) / 2;
+								float changex = (SelectedOverlay.ScalePixelsWidth - originalDimensions.Width) / 2;
+								float changey = (SelectedOverlay.ScalePixelsHeight - originalDimensions.Height) / 2;
 								PointF changePoint = new PointF(0, 0);
 								PointF newCenter = new PointF(0, 0);
 
@@ -1543,33 +1543,33 @@ namespace DradaBex
 		{
 			if (SelectedOverlay != null)
 			{
-				float imageWidth = SelectedOverlay.ScalePixelsWidth / 2;
-				float imageHeight = SelectedOverlay.ScalePixelsHeight / 2;
+				float halfWidth = SelectedOverlay.ScalePixelsWidth / 2;
+				float halfHeight = SelectedOverlay.ScalePixelsHeight / 2;
 				PointF locationLimitedMovedPoint = PointF.Empty;
 
 				// A clamped overlay ends up just outside the page with its edge on the page edge,
 				// so it can never go farther out. Limits include the background source offset.
 				// Example: page Y 0, height 1000, image height 200, target center 1300 gives 1100.
-				if (newCenterPoint.Y - imageHeight > (editablePageArea.Height + editablePageArea.Y + Background.SourceY))
+				if (newCenterPoint.Y - halfHeight > (editablePageArea.Height + editablePageArea.Y + Background.SourceY))
 				{
-					locationLimitedMovedPoint.Y = imageHeight + editablePageArea.Height + editablePageArea.Y + Background.SourceY;
+					locationLimitedMovedPoint.Y = halfHeight + editablePageArea.Height + editablePageArea.Y + Background.SourceY;
 				}
-				else if (newCenterPoint.Y + imageHeight < editablePageArea.Y + Background.SourceY)
+				else if (newCenterPoint.Y + halfHeight < editablePageArea.Y + Background.SourceY)
 				{
-					locationLimitedMovedPoint.Y = editablePageArea.Y + Background.SourceY - imageHeight;
+					locationLimitedMovedPoint.Y = editablePageArea.Y + Background.SourceY - halfHeight;
 				}
 				else
 				{
 					locationLimitedMovedPoint.Y = newCenterPoint.Y;
 				}
 
-				if (newCenterPoint.X - imageWidth > (editablePageArea.Width + editablePageArea.X + Background.SourceX))
+				if (newCenterPoint.X - halfWidth > (editablePageArea.Width + editablePageArea.X + Background.SourceX))
 				{
-					locationLimitedMovedPoint.X = imageWidth + editablePageArea.Width + editablePageArea.X + Background.SourceX;
+					locationLimitedMovedPoint.X = halfWidth + editablePageArea.Width + editablePageArea.X + Background.SourceX;
 				}
-				else if (newCenterPoint.X + imageWidth < editablePageArea.X + Background.SourceX)
+				else if (newCenterPoint.X + halfWidth < editablePageArea.X + Background.SourceX)
 				{
-					locationLimitedMovedPoint.X = editablePageArea.X + Background.SourceX - imageWidth;
+					locationLimitedMovedPoint.X = editablePageArea.X + Background.SourceX - halfWidth;
 				}
 				else
 				{

@@ -511,7 +511,7 @@ namespace DradaBex
 				{
                     // Panel pixels are converted back to image pixels. With a factor of 0.5, a
                     // mouse at x = 100 maps to x = 200.
-                    PointF imageDisplayMouceClickPoint = new PointF(mouseLocation.X / imageToDisplayScaleFactor, mouseLocation.Y / imageToDisplayScaleFactor);
+                    PointF imageDisplayMouseClickPoint = new PointF(mouseLocation.X / imageToDisplayScaleFactor, mouseLocation.Y / imageToDisplayScaleFactor);
 					SizeF newSize = new SizeF(0, 0);
 					float newX = 0;
 					float newY = 0;
@@ -519,8 +519,8 @@ namespace DradaBex
 					switch (CurrentMouseLocationStatus)
 					{
 						case MouseOverlayLocationStatus.UpperLeftHandle:
-							newX = imageDisplayMouceClickPoint.X;
-							newY = imageDisplayMouceClickPoint.Y;
+							newX = imageDisplayMouseClickPoint.X;
+							newY = imageDisplayMouseClickPoint.Y;
 							// This reduces to SourceWidth + SourceX - newX, which keeps the right
 							// edge fixed. With SourceX 100, width 800 and newX 150, the width
 							// becomes 750 and the edge stays at 900.
@@ -530,30 +530,30 @@ namespace DradaBex
 
 						case MouseOverlayLocationStatus.UpperRightHandle:
 							newX = baseOverlay.SourceX;
-							newY = imageDisplayMouceClickPoint.Y;
+							newY = imageDisplayMouseClickPoint.Y;
 							// The left edge stays put, so the new width is the distance from
 							// SourceX to the mouse.
-							newSize = new SizeF(imageDisplayMouceClickPoint.X - baseOverlay.SourceX,
+							newSize = new SizeF(imageDisplayMouseClickPoint.X - baseOverlay.SourceX,
 												baseOverlay.SourceHeight - (displayImage.Height - baseOverlay.SourceY) + (displayImage.Height - newY));
 							break;
 
 						case MouseOverlayLocationStatus.LowerRightHandle:
 							newX = baseOverlay.SourceX;
 							newY = baseOverlay.SourceY;
-							newSize = new SizeF(imageDisplayMouceClickPoint.X - baseOverlay.SourceX,
-												imageDisplayMouceClickPoint.Y - baseOverlay.SourceY);
+							newSize = new SizeF(imageDisplayMouseClickPoint.X - baseOverlay.SourceX,
+												imageDisplayMouseClickPoint.Y - baseOverlay.SourceY);
 							break;
 
 						case MouseOverlayLocationStatus.LowerLeftHandle:
-							newX = imageDisplayMouceClickPoint.X;
+							newX = imageDisplayMouseClickPoint.X;
 							newY = baseOverlay.SourceY;
 							newSize = new SizeF(baseOverlay.SourceWidth - (displayImage.Width - baseOverlay.SourceX) + (displayImage.Width - newX),
-												imageDisplayMouceClickPoint.Y - baseOverlay.SourceY);
+												imageDisplayMouseClickPoint.Y - baseOverlay.SourceY);
 							break;
 
 						case MouseOverlayLocationStatus.TopCenterHandle:
 							newX = baseOverlay.SourceX;
-							newY = imageDisplayMouceClickPoint.Y;
+							newY = imageDisplayMouseClickPoint.Y;
 							newSize = new SizeF(baseOverlay.SourceWidth,
 												baseOverlay.SourceHeight - (displayImage.Height - baseOverlay.SourceY) + (displayImage.Height - newY));
 							break;
@@ -561,17 +561,17 @@ namespace DradaBex
 						case MouseOverlayLocationStatus.RightCenterHandle:
 							newX = baseOverlay.SourceX;
 							newY = baseOverlay.SourceY;
-							newSize = new SizeF(imageDisplayMouceClickPoint.X - baseOverlay.SourceX, baseOverlay.SourceHeight);
+							newSize = new SizeF(imageDisplayMouseClickPoint.X - baseOverlay.SourceX, baseOverlay.SourceHeight);
 							break;
 
 						case MouseOverlayLocationStatus.BottomCenterHandle:
 							newX = baseOverlay.SourceX;
 							newY = baseOverlay.SourceY;
-							newSize = new SizeF(baseOverlay.SourceWidth, imageDisplayMouceClickPoint.Y - baseOverlay.SourceY);
+							newSize = new SizeF(baseOverlay.SourceWidth, imageDisplayMouseClickPoint.Y - baseOverlay.SourceY);
 							break;
 
 						case MouseOverlayLocationStatus.LeftCenterHandle:
-							newX = imageDisplayMouceClickPoint.X;
+							newX = imageDisplayMouseClickPoint.X;
 							newY = baseOverlay.SourceY;
 							newSize = new SizeF(baseOverlay.SourceWidth - (displayImage.Width - baseOverlay.SourceX) + (displayImage.Width - newX),
 												baseOverlay.SourceHeight);

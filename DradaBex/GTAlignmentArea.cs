@@ -87,11 +87,11 @@ namespace DradaBex
             // Centres the current editable area inside the largest (24x24) area and adds its own
             // X/Y. Example: a 24-wide largest area, a 14-wide current area and X of 1 give an X
             // offset of (24 - 14) / 2 + 1 = 6.
-            PointF offetToMax24X24 = new PointF((alignmentFeatureSet.EditablePageArea_24_X_24.Width - this.EditablePageArea.Width) / 2.0f + this.EditablePageArea.X,
+            PointF offsetToMax24X24 = new PointF((alignmentFeatureSet.EditablePageArea_24_X_24.Width - this.EditablePageArea.Width) / 2.0f + this.EditablePageArea.X,
                 (alignmentFeatureSet.EditablePageArea_24_X_24.Height - this.EditablePageArea.Height) / 2.0f + this.EditablePageArea.Y);
 
 
-            SetImageArea(offetToMax24X24);
+            SetImageArea(offsetToMax24X24);
 
             // Stops when the placed images cover no area, since a bitmap with zero width or height
             // cannot be created.
@@ -114,7 +114,7 @@ namespace DradaBex
                 SelvaLix.Picture picture = new SelvaLix.Picture(pictureBox);
                 // The printed rectangle is placed relative to the 24x24 origin by subtracting the
                 // same offset that was given to SetImageArea.
-                picture.Rectangle = new Rectangle((int)(TotalImageArea.X - offetToMax24X24.X), (int)(TotalImageArea.Y - offetToMax24X24.Y), bt.Width, bt.Height);
+                picture.Rectangle = new Rectangle((int)(TotalImageArea.X - offsetToMax24X24.X), (int)(TotalImageArea.Y - offsetToMax24X24.Y), bt.Width, bt.Height);
 
                 // The printer call takes transparency as a byte flag of 1 or 0 rather than a bool.
                 byte isAlpha;

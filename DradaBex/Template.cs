@@ -8,9 +8,9 @@ namespace DradaBex
     {
         private Size thumbSize = new Size(60, 60);
 
-        public Template(string name, Bitmap org, Bitmap temp)
+        public Template(string name, Bitmap original, Bitmap template)
         {
-            this.SetTemplate(name, org, temp, null, new PointF(0f, 0f));
+            this.SetTemplate(name, original, template, null, new PointF(0f, 0f));
         }
         public override string ToString()
         {
@@ -29,15 +29,15 @@ namespace DradaBex
             this.thumbnail = null;
         }
 
-        public void SetTemplate(string name, Bitmap org, Bitmap temp, Overlay img, PointF point)
+        public void SetTemplate(string name, Bitmap original, Bitmap template, Overlay img, PointF point)
         {
             this.templateName = name;
-            this.originalImage = org;
+            this.originalImage = original;
             this.image = img;
             this.relative = point;
             // Keep this assignment last: the template setter builds the preview from image and
             // relative, so they must be set before it runs.
-            this.template = temp;
+            this.template = template;
         }
 
         private string templateName { get; set; }
@@ -76,20 +76,20 @@ namespace DradaBex
                         y = (float)(relative.Y * thumbscale);
                     }
 
-                    RectangleF mask = RectangleF.Empty;
-                    Bitmap mimage = new Bitmap(thumbSize.Width, thumbSize.Height);
+                    RectangleF overlayBounds = RectangleF.Empty;
+                    Bitmap overlayLayer = new Bitmap(thumbSize.Width, thumbSize.Height);
                     if (image != null)
                     {
                         // The overlay's scaled size is rotated about its offset inside the
                         // preview, so rotation and flip are applied in preview pixels, not source
                         // pixels.
-                        PointF[] maskPosition = Common.RotatePointCoords(new PointF(x, y), new SizeF((float)(image.ScalePixelsWidth * thumbscale), (float)(image.ScalePixelsHeight * thumbscale)), image.AngleRadians);
-                        mask = Common.BoundingRectangle(maskPosition);
+                        PointF[] overlayPoints = Common.RotatePointCoords(new PointF(x, y), new SizeF((float)(image.ScalePixelsWidth * thumbscale), (float)(image.ScalePixelsHeight * thumbscale)), image.AngleRadians);
+                        overlayBounds = Common.BoundingRectangle(overlayPoints);
                         // DrawImage takes the upper-left, upper-right and lower-left corners; when
                         // flipped, the left and right corners swap so the overlay is mirrored.
-                        PointF[] maskCorners = image.FlippedHorizontal ? new PointF[] { maskPosition[2], maskPosition[0], maskPosition[4] } : new PointF[] { maskPosition[0], maskPosition[2], maskPosition[6] };
-                        using (Graphics gfx = Graphics.FromImage(mimage))
-                            gfx.DrawImage(image.OverlayImage, maskCorners);
+                        PointF[] overlayCorners = image.FlippedHorizontal ? new PointF[] { overlayPoints[2], overlayPoints[0], overlayPoints[4] } : new PointF[] { overlayPoints[0], overlayPoints[2], overlayPoints[6] };
+                        using (Graphics gfx = Graphics.FromImage(overlayLayer))
+                            gfx.DrawImage(image.OverlayImage, overlayCorners);
                     }
 
                     using (Graphics thumbg = Graphics.FromImage(thumbnail))
@@ -98,14 +98,14 @@ namespace DradaBex
                         {
                             // Only the part of the overlay that falls inside the template's drawn
                             // area is copied, so it never paints over the empty letterbox margin.
-                            RectangleF inter = RectangleF.Intersect(thumbBorder, mask);
-                            thumbg.DrawImage(mimage, inter, inter, GraphicsUnit.Pixel);
+                            RectangleF inter = RectangleF.Intersect(thumbBorder, overlayBounds);
+                            thumbg.DrawImage(overlayLayer, inter, inter, GraphicsUnit.Pixel);
                         }
                         // Width and height are reduced by one because a rectangle outline reaches
                         // one pixel past its size.
                         thumbg.DrawRectangle(Pens.LightGray, new Rectangle(0, 0, thumbSize.Width - 1, thumbSize.Height - 1));
                     }
-                    mimage.Dispose();
+                    overlayLayer.Dispose();
                 }
                 else
                 {

@@ -7,9 +7,9 @@ namespace ASControl.Class
         Point textPosition;
         string template2;
         string create;
-        public TemplateComboBox(string temp2,string create)
+        public TemplateComboBox(string template2,string create)
         {
-            template2 = temp2;
+            this.template2 = template2;
             this.create = create;
         }
         public void InitTemplateComboBox(int itemHeight)

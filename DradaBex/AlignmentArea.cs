@@ -242,8 +242,6 @@ namespace DradaBex
 			{
 				pan = value;
 
-				float scaleFactor = 1 / zoom * drawingAreaToImageScaleFactor;
-
 				horzRuler.StartValue = Common.ConvertRulerUnitFromPixels(vertRuler.ScaleMode, pan);
 				// Ruler start in inches is pan / 200 minus 1, then scaled for cm or mm. Example:
 				// pan 600 gives 2 in or 5.08 cm.
@@ -273,8 +271,6 @@ namespace DradaBex
 			set
 			{
 				tilt = value;
-
-				float scaleFactor = 1 / zoom * drawingAreaToImageScaleFactor;
 
 				vertRuler.StartValue = Common.ConvertRulerUnitFromPixels(vertRuler.ScaleMode, tilt);
 				switch (CurrentUnitType)
@@ -573,11 +569,9 @@ namespace DradaBex
 						}
 
 						//Backwards Visibility
-						int temp_count = mouseStatuses.Count;
-
 						// Walks from the end because later overlays are drawn on top; the topmost
 						// hit wins.
-						for (int i = temp_count - 1; i >= 0; i--)
+						for (int i = mouseStatuses.Count - 1; i >= 0; i--)
 						{
 							if (mouseStatuses[i] != MouseOverlayLocationStatus.NA)
 							{
@@ -607,7 +601,7 @@ namespace DradaBex
 
 							if (CurrentMouseLocationStatus != MouseOverlayLocationStatus.NA)
 							{
-								overlayMouseIsOver = (Overlay)drawOverlay;
+								overlayMouseIsOver = drawOverlay;
 							}
 						}
 						if (isInside)
@@ -705,8 +699,7 @@ namespace DradaBex
 					}
 					else if (selectedTool == EditTools.Pan)
 					{
-						Cursor panCursor = new Cursor(Properties.Resources.cur_hand.Handle);
-						this.Cursor = panCursor;
+						this.Cursor = new Cursor(Properties.Resources.cur_hand.Handle);
 					}
 					else
 					{
@@ -864,7 +857,6 @@ namespace DradaBex
 								rotatePointOfOverlay = Common.RotatePoint(tempPoint, SelectedOverlay.AngleRadians);
 
 								originalDimensions = new SizeF(SelectedOverlay.ScalePixelsWidth, SelectedOverlay.ScalePixelsHeight);
-								SizeF orignalDimensionofHalf = new SizeF(originalDimensions.Width / 2f, originalDimensions.Height / 2f);
 
 								rotatePointOfOverlay.X = rotatePointOfOverlay.X + SelectedOverlay.CenterPoint.X;
 								rotatePointOfOverlay.Y = rotatePointOfOverlay.Y + SelectedOverlay.CenterPoint.Y;
@@ -1026,8 +1018,7 @@ namespace DradaBex
 							break;
 
 						case DragAndDropState.Pan:
-							Cursor panCursor = new Cursor(Properties.Resources.cur_hand_clicked.Handle);
-							this.Cursor = panCursor;
+							this.Cursor = new Cursor(Properties.Resources.cur_hand_clicked.Handle);
 
 							PointF centerPoint = new PointF(mouseLocationWorld.X - editablePageArea.X, mouseLocationWorld.Y - editablePageArea.Y);
 
@@ -1121,8 +1112,7 @@ namespace DradaBex
 				}
 				else if (selectedTool == EditTools.Pan)
 				{
-					Cursor panCursor = new Cursor(Properties.Resources.cur_hand_clicked.Handle);
-					this.Cursor = panCursor;
+					this.Cursor = new Cursor(Properties.Resources.cur_hand_clicked.Handle);
 					dragDropMouseOverlayDistance = new PointF(mouseLocationWorld.X - editablePageArea.X, mouseLocationWorld.Y - editablePageArea.Y);
 					CurrentDragAndDropState = DragAndDropState.Pan;
 				}
@@ -1323,8 +1313,7 @@ namespace DradaBex
 			if (SelectedOverlay != null)
 			{
 				pasteCount = 0;
-				Overlay temp_copy = (Overlay)(SelectedOverlay.Clone());
-				clipboardOverlay = (temp_copy);
+				clipboardOverlay = (Overlay)SelectedOverlay.Clone();
 			}
 		}
 
@@ -1812,18 +1801,18 @@ namespace DradaBex
 						// lies outside Minimum..Maximum.
 						if (min > hScrollBar.Maximum)
 						{
-							hScrollBar.Maximum = (int)min;
+							hScrollBar.Maximum = min;
 						}
-						hScrollBar.Value = (int)min;
+						hScrollBar.Value = min;
 					}
 
-					hScrollBar.Minimum = (int)min;
+					hScrollBar.Minimum = min;
 
 					if (hScrollBar.Value > max)
 					{
-						hScrollBar.Value = (int)max;
+						hScrollBar.Value = max;
 					}
-					hScrollBar.Maximum = (int)max;
+					hScrollBar.Maximum = max;
 
 					// Keeps the value at the same fraction of Maximum after the range changes.
 					decimal hdecimalValue = (decimal)hScrollBar.Value / (decimal)hScrollBar.Maximum;
@@ -1850,7 +1839,7 @@ namespace DradaBex
 							(int)(decimal.Round((decimal)EditablePageArea.Width / 2)) < hScrollBar.Minimum ||
 							(int)(decimal.Round((decimal)EditablePageArea.Width / 2)) > hScrollBar.Maximum)
 						{
-							hScrollBar.Value = (int)hScrollBar.Minimum;
+							hScrollBar.Value = hScrollBar.Minimum;
 						}
 						else
 						{
@@ -1876,19 +1865,19 @@ namespace DradaBex
 					{
 						if (min > vScrollBar.Maximum)
 						{
-							vScrollBar.Maximum = (int)min;
+							vScrollBar.Maximum = min;
 						}
 
-						vScrollBar.Value = (int)min;
+						vScrollBar.Value = min;
 					}
 
-					vScrollBar.Minimum = (int)min;
+					vScrollBar.Minimum = min;
 
 					if (vScrollBar.Value > max)
 					{
-						vScrollBar.Value = (int)max;
+						vScrollBar.Value = max;
 					}
-					vScrollBar.Maximum = (int)max;
+					vScrollBar.Maximum = max;
 
 					decimal vdecimalValue = (decimal)vScrollBar.Value / (decimal)vScrollBar.Maximum;
 

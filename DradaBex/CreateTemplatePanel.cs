@@ -127,7 +127,7 @@ namespace DradaBex
 
                 // 現在選択しているオーバーレイのサイズ枠
                 PointF[] points = Common.RotatePointCoords(
-                    new PointF(selectedOverlay.CenterPoint.X, selectedOverlay.CenterPoint.Y),
+                    selectedOverlay.CenterPoint,
                     new SizeF(selectedOverlay.ScalePixelsWidth, selectedOverlay.ScalePixelsHeight),
                     selectedOverlay.AngleRadians);
 
@@ -167,7 +167,7 @@ namespace DradaBex
 
                 // The tag's corner points are rotated about its own centre by the same angle as
                 // the overlay.
-                PointF[] stringPoint = Common.RotatePointCoords(new PointF(selectStringImage.Width / 2, selectStringImage.Height / 2), new SizeF((float)selectStringImage.Width, (float)selectStringImage.Height), selectedOverlay.AngleRadians);
+                PointF[] stringPoint = Common.RotatePointCoords(new PointF(selectStringImage.Width / 2, selectStringImage.Height / 2), new SizeF(selectStringImage.Width, selectStringImage.Height), selectedOverlay.AngleRadians);
                 float distanceX = stringPoint[6].X - points[0].X;
                 float distanceY = stringPoint[6].Y - points[0].Y;
                 // The tag is shifted so its point 6 lands on the outline's point 0, anchoring it

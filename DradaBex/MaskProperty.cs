@@ -99,7 +99,7 @@ namespace DradaBex
                         break;
                 }
             }
-            button.Image = (Image)b;
+            button.Image = b;
             pen.Dispose();
         }
 

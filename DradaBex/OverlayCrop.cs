@@ -65,8 +65,8 @@ namespace DradaBex
             }
             // The small epsilon makes an exact whole size round down one step: a scaled width of
             // 11 floors to 10 and is refused, while 11.5 floors to 11 and passes.
-            float scaledWidth = (float)Math.Floor((double)((CropPanelImage.baseOverlay.OverlayImage.Width * scaleFactorX) - 1E-05f));
-            float scaledHeight = (float)Math.Floor((double)((CropPanelImage.baseOverlay.OverlayImage.Height * scaleFactorY) - 1E-05f));
+            float scaledWidth = (float)Math.Floor((CropPanelImage.baseOverlay.OverlayImage.Width * scaleFactorX) - 1E-05f);
+            float scaledHeight = (float)Math.Floor((CropPanelImage.baseOverlay.OverlayImage.Height * scaleFactorY) - 1E-05f);
             // Refused images leave the fields unset and the crop panel's event unhooked, so only
             // imgTooSmall tells the caller to skip showing the dialog.
             if ((scaledWidth <= this.MinSize.Width) || (scaledHeight <= this.MinSize.Height))

@@ -47,7 +47,7 @@ namespace DradaBex
 
                 // The value is clamped first, so it stays inside the box's Minimum and Maximum,
                 // which hold the same limits in the current unit.
-                this.NumericUpDown1.Value = this.CalcCurrentUnitValue(this.pixelValue, this.currentUnitType); ;
+                this.NumericUpDown1.Value = this.CalcCurrentUnitValue(this.pixelValue, this.currentUnitType);
             }
         }
 

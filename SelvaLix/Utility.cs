@@ -20,7 +20,6 @@ namespace SelvaLix
 				using (StreamReader reader = new StreamReader(file, new UTF8Encoding(false)))
 				{
 					value = (TYPE)serializer.Deserialize(reader);
-					reader.Close();
 				}
 			}
 			catch
@@ -42,7 +41,6 @@ namespace SelvaLix
 				using (StreamReader reader = new StreamReader(file, new UTF8Encoding(false)))
 				{
 					value = (TYPE)serializer.Deserialize(reader);
-					reader.Close();
 				}
 				bResult = true;
 			}
@@ -64,7 +62,6 @@ namespace SelvaLix
 				using (StreamWriter writer = new StreamWriter(file, false, new UTF8Encoding(false)))
 				{
 					serializer.Serialize(writer, value);
-					writer.Close();
 				}
 				bResult = true;
 			}

@@ -17,45 +17,45 @@ namespace SelvaLix.Code
 		{
 			int lineCopySize				= 600;
 			// Print rows are twice the dpi option, e.g. byResolution 1 (600 dpi) gives 1200.
-			int PrintResolution				= ((				Option.byResolution==0)? (int)600: (int)1200); //600 or 1200
-			Size					szCopies = new Size();
+			int printResolution				= Option.byResolution == 0 ? 600 : 1200; //600 or 1200
+			Size					szPlaten = new Size();
 			// Platen codes here differ from the GTOPTION comment; unknown codes return false
 			// before the printer is opened.
 			switch(Option.byPlatenSize)
 			{
 				case 3: //13x19"
 				{
-					szCopies.Width			= 16;//Ink Discharged Unit Width[uinch]
-					szCopies.Height			= 18;//Ink Discharged Unit Height[uinch]
+					szPlaten.Width			= 16;//Ink Discharged Unit Width[uinch]
+					szPlaten.Height			= 18;//Ink Discharged Unit Height[uinch]
 					break;
 				}
 				case 0: //A3
 				{
-					szCopies.Width			= 14;
-					szCopies.Height			= 16;
+					szPlaten.Width			= 14;
+					szPlaten.Height			= 16;
 					break;
 				}
 				case 1: //small 13x19"
 				{
-					szCopies.Width			= 10;
-					szCopies.Height			= 12;
+					szPlaten.Width			= 10;
+					szPlaten.Height			= 12;
 					break;
 				}
 				case 2: //A4
 				{
-					szCopies.Width			= 7;
-					szCopies.Height			= 8;
+					szPlaten.Width			= 7;
+					szPlaten.Height			= 8;
 					break;
 				}
 				default:
 					return false;
 			}
 
-			// rcImage is scaled by PrintResolution/200 with integer division, so 600 gives 3 and
+			// rcImage is scaled by printResolution/200 with integer division, so 600 gives 3 and
 			// 1200 gives 6.
-			Rectangle rcPrint				= Rectangle_Gauge(rcImage, (int)(PrintResolution/200)); //Image Region from origin to make discharge
+			Rectangle rcPrint				= Rectangle_Gauge(rcImage, printResolution/200); //Image Region from origin to make discharge
 			// Band width covers the whole platen, e.g. A4 at 1200 gives 7*1200 = 8400 pixels.
-			Rectangle rcTemp				= new Rectangle(0, 0, szCopies.Width * PrintResolution, lineCopySize);//Unit region to make discharge
+			Rectangle rcTemp				= new Rectangle(0, 0, szPlaten.Width * printResolution, lineCopySize);//Unit region to make discharge
 
 			IntPtr hPrinter					= IntPtr.Zero;
 			int iRet = GTApi.OpenPrinter(ref hPrinter, szPrinter, Option);
@@ -64,7 +64,7 @@ namespace SelvaLix.Code
 			}
 
 			Bitmap tempMap					= new Bitmap(rcTemp.Width, rcTemp.Height);
-			tempMap.SetResolution(PrintResolution,PrintResolution);
+			tempMap.SetResolution(printResolution,printResolution);
 			Graphics tempGraphics			= Graphics.FromImage(tempMap);
 			tempGraphics.InterpolationMode	= InterpolationMode.NearestNeighbor;	//Force pixel width
 
@@ -78,8 +78,8 @@ namespace SelvaLix.Code
 				rcPrint.Offset(0, -rcPrint.Top);
 			}
 			// Clip the bottom to the last row of the platen height, e.g. A4 at 1200 gives 9599.
-			if(rcPrint.Bottom > szCopies.Height * PrintResolution - 1) {	//when image out of region bound
-				rcPrint.Height					= (int)((int)szCopies.Height * PrintResolution - 1 - rcPrint.Top + 1);
+			if(rcPrint.Bottom > szPlaten.Height * printResolution - 1) {	//when image out of region bound
+				rcPrint.Height					= szPlaten.Height * printResolution - 1 - rcPrint.Top + 1;
 			}
 
 			// This check comes after OpenPrinter, so the printer and the band bitmap are released
@@ -116,20 +116,19 @@ namespace SelvaLix.Code
 			GTApi.ClosePrinter(hPrinter);
 
 			tempMap.Dispose();
-			tempMap						= null;
 
 			return true;
 		}
 
 		/// <summary>
-		/// Calcuration of true resolution
+		/// Calculation of true resolution
 		/// </summary>
-		static public Rectangle Rectangle_Gauge(RectangleF rc, int guage)
+		static public Rectangle Rectangle_Gauge(RectangleF rc, int gauge)
 		{
-			rc.X			*= guage;
-			rc.Y			*= guage;
-			rc.Width		*= guage;
-			rc.Height		*= guage;
+			rc.X			*= gauge;
+			rc.Y			*= gauge;
+			rc.Width		*= gauge;
+			rc.Height		*= gauge;
 			return Rectangle.Round(rc);
 		}
 	}

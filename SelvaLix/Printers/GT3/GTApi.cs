@@ -12,9 +12,6 @@ namespace SelvaLix.Printers.GT3
 	[StructLayout(LayoutKind.Sequential,Pack=1)]
 	public struct GTOPTION
 	{
-		/// <summary>
-		/// These lengths repeat the SizeConst values below and must be changed together with them.
-		/// </summary>
 		public const int FileNameLen = 260;
 		public const int JobNameLen = 64;
 		public const int JobCommentLen = 31;
@@ -22,13 +19,13 @@ namespace SelvaLix.Printers.GT3
 		/// ByValTStr pads or truncates to a fixed buffer, so a name longer than the buffer is cut
 		/// off when marshalled.
 		/// </summary>
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=260)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=FileNameLen)]
 		public string szFileName;	// TIFF Image File
 		public int uiCopies;		// Copies
 		public byte byMachineMode;	// 0:Normal, 1:Proof, 2:Pinpoint, 3:Magic
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=31)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=JobCommentLen)]
 		public string szJobComment;	// Job Comment
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=64)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=JobNameLen)]
 		public string szJobName;	// Job Name
 		public byte byPlatenSize;	// 0 : A3, 1 : 13"x19", 2 : A4
 		public byte byResolution;	// 0 : 300dpi, 1 : 600dpi
@@ -48,7 +45,7 @@ namespace SelvaLix.Printers.GT3
 		public byte bySaturation;	// 0 - 10
 		public byte byContrast;		// 0 - 10
 		public byte byTransLayer;	// 0 : _Black, 1 : _Trans, 2 : _Old_Trans
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=260)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=FileNameLen)]
 		public string szTransFile;	// _Trans File Name
 		public bool bUniPrint;		// 0 : Multi, 1 : One Way
 
@@ -110,13 +107,13 @@ namespace SelvaLix.Printers.GT3
 		public const int PlatenSizeLen = 8;
 		public const int DateTimeLen = 20;
 		public byte byMachineMode;	// 0:Normal, 1:Proof, 2:Pinpoint, 3:Magic
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=20)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=DateTimeLen)]
 		public string szDateTime;	// Date & Time yyyy:mm:dd hh:mm:ss
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=31)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=JobCommentLen)]
 		public string szJobComment;	// Job Comment
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=64)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=JobNameLen)]
 		public string szJobName;	// Job Name
-		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=8)]
+		[MarshalAs(UnmanagedType.ByValTStr,SizeConst=PlatenSizeLen)]
 		public string szPlatenSize;	// A3, A4, 13x19
 		public byte byResolution;	// 0 : 300dpi, 1 : 600dpi
 		public byte byInk;			// 0 : Soft, 1 : Normal, 2 : Strong
@@ -205,7 +202,7 @@ namespace SelvaLix.Printers.GT3
 		}
 		
 		[DllImport("GT3Api.dll",EntryPoint="GT3EnumFonts")]
-		public static extern int EnumFonts(EnumDelegate EnumPrinterProc);
+		public static extern int EnumFonts(EnumDelegate EnumFontProc);
 
 		[DllImport("GT3Api.dll",EntryPoint="GT3EnumPrinters")]
 		public static extern int EnumPrinters(EnumDelegate EnumPrinterProc);

@@ -5,14 +5,11 @@ namespace SelvaLix.VideoDevices.Info
     public struct SensorCaptureMode
     {
         public Rectangle CaptureRegion;
-        /// <summary>
-        /// The field name is spelled this way; renaming it changes the public API.
-        /// </summary>
-        public Size CameraResoultion;
+        public Size CameraResolution;
 
         public SensorCaptureMode(Size cameraResolution, Rectangle captureRegion)
         {
-            CameraResoultion = cameraResolution;
+            CameraResolution = cameraResolution;
             CaptureRegion = captureRegion;
         }
     }

@@ -33,7 +33,7 @@ namespace SelvaLix.VideoDevices.Sensors
                     pixelPitch = PixelPitchMM.Height;
                 }
 
-                return (float)size / ((float)size * pixelPitch);
+                return size / (size * pixelPitch);
             }
         }
 

@@ -115,7 +115,7 @@ namespace AlroNor
                 Filter_Dispose();
                 filter = (IBaseFilter)Axi.CreateFilterFromMoniker(FilterInfo.MonikerString);
 
-                List<CxPinInfo> pinInfos = Axi.GetPinList((IBaseFilter)filter);
+                List<CxPinInfo> pinInfos = Axi.GetPinList(filter);
                 PinInfoList = pinInfos.FindAll(item => item.Direction == PIN_DIRECTION.PINDIR_OUTPUT);
 
                 // Walks output pins by index; if several pins match a category, the last one found
@@ -352,10 +352,10 @@ namespace AlroNor
         /// bitmaps.
         /// </summary>
         private void VideoGrabberCB_Notify(object sender, CxSampleGrabberEventArgs e) {
-            int f = (BufferIndex + 1) % Buffer.Length;
+            int nextIndex = (BufferIndex + 1) % Buffer.Length;
             Bitmap newBitmap = e.ToImage(VideoInfoHeader_video);
-            Buffer[f] = newBitmap;
-            BufferIndex = f;
+            Buffer[nextIndex] = newBitmap;
+            BufferIndex = nextIndex;
 
             OnGetNewFrame(newBitmap);
             newBitmap.Dispose();
@@ -365,10 +365,10 @@ namespace AlroNor
         /// Same as the video callback but uses the snapshot header and the 4-second gate.
         /// </summary>
         private void SnapshotGrabberCB_Notify(object sender, CxSampleGrabberEventArgs e) {
-            int f = (BufferIndex + 1) % Buffer.Length;
+            int nextIndex = (BufferIndex + 1) % Buffer.Length;
             Bitmap newBitmap = e.ToImage(VideoInfoHeader_snapshot);
-            Buffer[f] = newBitmap;
-            BufferIndex = f;
+            Buffer[nextIndex] = newBitmap;
+            BufferIndex = nextIndex;
 
             OnGetSnapshot(newBitmap);
             Snapshooting = false;
@@ -383,7 +383,7 @@ namespace AlroNor
 
             try {
                 AM_MEDIA_TYPE type = new AM_MEDIA_TYPE();
-                ISampleGrabber grabber = null;
+                ISampleGrabber snapshotGrabber = null;
 
                 // Each COM object is null-checked so a failed creation stops the connect before
                 // later steps use it.
@@ -418,9 +418,9 @@ namespace AlroNor
                     // Snapshots need the pin to report ExternalTriggerEnable; it is tested as a
                     // bit flag.
                     if ((CapsFlags & VideoControlFlags.ExternalTriggerEnable) == VideoControlFlags.ExternalTriggerEnable)
-                        isSapshotSupported = true;
+                        isSnapshotSupported = true;
                     else
-                        isSapshotSupported = false;
+                        isSnapshotSupported = false;
                 }
 
                 // Create base for video renderer
@@ -453,13 +453,13 @@ namespace AlroNor
 
 
                 // Set Media Type for Picture Base
-                grabber = (ISampleGrabber)SnapshotGrabberBase;
-                grabber.SetMediaType(type);
+                snapshotGrabber = (ISampleGrabber)SnapshotGrabberBase;
+                snapshotGrabber.SetMediaType(type);
 
                 // Setting SampleGrabber    
-                grabber.SetBufferSamples(true);
-                grabber.SetOneShot(false);
-                grabber.SetCallback(SnapshotGrabberCB, 1);
+                snapshotGrabber.SetBufferSamples(true);
+                snapshotGrabber.SetOneShot(false);
+                snapshotGrabber.SetCallback(SnapshotGrabberCB, 1);
 
 
 
@@ -485,7 +485,7 @@ namespace AlroNor
 
                     // The still stream is rendered only when the pin supports triggering and still
                     // formats exist; otherwise the snapshot grabber stays unconnected.
-                    if (isSapshotSupported && provideSnapshots) {
+                    if (isSnapshotSupported && provideSnapshots) {
                         hr = (HRESULT)Builder.RenderStream(
                         new IntPtr(&snapshotCategory),     // Pin category
                         new IntPtr(&mediaType),                    // Audio, Video...
@@ -512,7 +512,7 @@ namespace AlroNor
                 SnapshotGrabberCB.Enable = true;
                 SnapshotGrabberCB.Notify += new CxSampleGrabberEventHandler(SnapshotGrabberCB_Notify);
 
-                if (grabber.GetConnectedMediaType(type) == 0)
+                if (snapshotGrabber.GetConnectedMediaType(type) == 0)
                     VideoInfoHeader_snapshot = Axi.GetVideoInfo((ISampleGrabber)SnapshotGrabberBase);
 
 
@@ -522,8 +522,7 @@ namespace AlroNor
                 CameraControl = Axi.GetInterface<IAMCameraControl>(Graph);
             }
             catch (Exception ex) {
-                Exception myException = new Exception(Properties.Resources.ErrCameraConnect, ex);
-                // Rethrows the original exception; the wrapper built above is not used.
+                // Rethrows the original exception.
                 throw (ex);
             }
         }
@@ -549,7 +548,7 @@ namespace AlroNor
         // DS Basic
 
         /////////////////////////////////////////////////////////////////////////////////////
-        public bool Camera_Connected { get { return (bool)(Graph != null); } }
+        public bool Camera_Connected { get { return Graph != null; } }
 
 
         /////////////////////////////////////////////////////////////////////////////////////
@@ -585,7 +584,7 @@ namespace AlroNor
             control.GetState(3000, out pfs);
         }
 
-        bool isSapshotSupported = false;
+        bool isSnapshotSupported = false;
 
         // Thread Workers
         /////////////////////////////////////////////////////////////////////////////////////
@@ -607,7 +606,7 @@ namespace AlroNor
                 IMediaEventEx mediaEvent = (IMediaEventEx)Graph;
                 EventCode eventCode = 0;
 
-                if (isSapshotSupported && provideSnapshots) {
+                if (isSnapshotSupported && provideSnapshots) {
                     startTime = DateTime.Now;
                     // Arms external trigger mode so the pin waits for a trigger; the 4-second gate
                     // starts here.
@@ -636,7 +635,7 @@ namespace AlroNor
                     if (snapshotTrigger) {
                         snapshotTrigger = false;
 
-                        if (isSapshotSupported && provideSnapshots)
+                        if (isSnapshotSupported && provideSnapshots)
                             VideoControl.SetMode(pinStill, VideoControlFlags.TriggerEnable);
                     }
 

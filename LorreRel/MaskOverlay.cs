@@ -43,7 +43,7 @@ namespace LorreRel
             if (isPrint)
             {
                 // A copy is locked so the overlay image itself is never locked while being read.
-                Bitmap pasteImage = new Bitmap(OverlayImage);
+                Bitmap maskCopy = new Bitmap(OverlayImage);
 
                 CompositingMode oldMode = graph.CompositingMode;
                 // SourceCopy makes the transparent pen overwrite the target pixel instead of
@@ -51,20 +51,20 @@ namespace LorreRel
                 graph.CompositingMode = CompositingMode.SourceCopy;
 
                 Rectangle area = new Rectangle(0, 0, 1, 1);
-                var bitmapData = pasteImage.LockBits(new Rectangle(Point.Empty, pasteImage.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                var bitmapData = maskCopy.LockBits(new Rectangle(Point.Empty, maskCopy.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 
-                for (int line = 0; line < pasteImage.Height; line++)
+                for (int line = 0; line < maskCopy.Height; line++)
                 {
-                    for (int col = 0; col < pasteImage.Width; col++)
+                    for (int col = 0; col < maskCopy.Width; col++)
                     {
                         // Each pixel is 4 bytes in 32bpp ARGB and rows are Stride bytes apart;
                         // offset 3 is the alpha byte, e.g. col 2, line 1, Stride 40 gives 8 + 40 +
                         // 3 = 51.
-                        int byteNumSix = (col * 4) + ((line) * bitmapData.Stride) + 3;
+                        int alphaOffset = (col * 4) + (line * bitmapData.Stride) + 3;
 
-                        var alphaVal4 = Marshal.ReadByte(bitmapData.Scan0, byteNumSix);
+                        var alpha = Marshal.ReadByte(bitmapData.Scan0, alphaOffset);
 
-                        if (alphaVal4 > 0)
+                        if (alpha > 0)
                         {
                             // Print clears one device pixel per mask pixel at the unscaled image
                             // size; only the rectangle's origin is scaled.
@@ -75,10 +75,10 @@ namespace LorreRel
                     }
                 }
 
-                pasteImage.UnlockBits(bitmapData);
+                maskCopy.UnlockBits(bitmapData);
 
                 graph.CompositingMode = oldMode;
-                pasteImage.Dispose();
+                maskCopy.Dispose();
             }
             else
             {

@@ -473,7 +473,7 @@ namespace LorreRel
             }
             else
             {
-                alpha = (float)Alpha / 255f;
+                alpha = Alpha / 255f;
             }
 
             // Only Matrix33, the alpha scale, is changed from the identity, so colors pass through
@@ -483,7 +483,7 @@ namespace LorreRel
             imageAttr.SetColorMatrix(colorMatrix);
 
             double RAngle = this.AngleRadians;
-            PointF graphCenter = new PointF((float)(CenterPoint.X * scalingInfo.GlobalScaleFactorX), (float)(CenterPoint.Y * scalingInfo.GlobalScaleFactorY));
+            PointF graphCenter = new PointF(CenterPoint.X * scalingInfo.GlobalScaleFactorX, CenterPoint.Y * scalingInfo.GlobalScaleFactorY);
             // RotatePointCoords returns eight points around the rectangle; the even indexes 0, 2,
             // 4 and 6 are used here as the corners and the odd indexes 1, 3, 5 and 7 as the side
             // midpoints, so any change to that ordering breaks drawing, flipping and hit testing
@@ -493,8 +493,8 @@ namespace LorreRel
 
             for (int i = 0; i < imageCorners.Length; i++)
             {
-                imageCorners[i].X = (float)(imageCorners[i].X * scalingInfo.GlobalScaleFactorX);
-                imageCorners[i].Y = (float)(imageCorners[i].Y * scalingInfo.GlobalScaleFactorY);
+                imageCorners[i].X = imageCorners[i].X * scalingInfo.GlobalScaleFactorX;
+                imageCorners[i].Y = imageCorners[i].Y * scalingInfo.GlobalScaleFactorY;
             }
 
             Pen handlePen = new Pen(Color.Black, 1f);
@@ -661,12 +661,12 @@ namespace LorreRel
 
             // The handle grab area is 6 screen pixels converted to world units, so it keeps the
             // same on-screen size at every zoom level.
-            SizeF handleGrabSize = new SizeF((float)(6) * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom), (float)(6) * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom));
+            SizeF handleGrabSize = new SizeF(6 * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom), 6 * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom));
             SizeF halfHandleGrabSizeLocation = new SizeF(handleGrabSize.Width / 2, handleGrabSize.Height / 2);
 
             PointF rotateBarLocation = Common.RotatePoint(new PointF(0, -50), -RAngle);
-            rotateBarLocation.X = (float)(rotateBarLocation.X * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom));
-            rotateBarLocation.Y = (float)(rotateBarLocation.Y * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom));
+            rotateBarLocation.X = rotateBarLocation.X * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom);
+            rotateBarLocation.Y = rotateBarLocation.Y * scalingInfo.DrawingAreaToImageScaleFactor * (1 / scalingInfo.Zoom);
             rotateBarLocation.X = rotateBarLocation.X + CenterPoint.X;
             rotateBarLocation.Y = rotateBarLocation.Y + CenterPoint.Y;
 
@@ -754,34 +754,34 @@ namespace LorreRel
             System.Type type = this.GetType();
             // The copy is made through reflection of the runtime type, so a derived class is
             // cloned as itself; it needs a public parameterless constructor.
-            Overlay temp = (Overlay)System.Reflection.Assembly.GetAssembly(type).CreateInstance(type.FullName, false, System.Reflection.BindingFlags.Default, null, new object[0], null, null);
+            Overlay clone = (Overlay)System.Reflection.Assembly.GetAssembly(type).CreateInstance(type.FullName, false, System.Reflection.BindingFlags.Default, null, new object[0], null, null);
 
-            temp.CenterPoint = CenterPoint;
-            temp.OverlaySize = OverlaySize;
+            clone.CenterPoint = CenterPoint;
+            clone.OverlaySize = OverlaySize;
             if (PreviewImage != null)
-                temp.previewImage = (Image)this.previewImage.Clone();
+                clone.previewImage = (Image)this.previewImage.Clone();
             if (OverlayImage != null)
-                temp.OverlayImage = (Image)this.OverlayImage.Clone();
+                clone.OverlayImage = (Image)this.OverlayImage.Clone();
             if (modifiedImage != null)
-                temp.SetModifiedImage((Image)this.modifiedImage.Clone());
-            temp.UseModifiedImage = UseModifiedImage;
-            temp.Angle = Angle;
+                clone.SetModifiedImage((Image)this.modifiedImage.Clone());
+            clone.UseModifiedImage = UseModifiedImage;
+            clone.Angle = Angle;
             // The sizes are copied before LockAspectRatio, so the clone's size setters run with
             // the lock off and each axis takes its value directly.
-            temp.ScalePixelsWidth = ScalePixelsWidth;
-            temp.ScalePixelsHeight = ScalePixelsHeight;
-            temp.SourceX = SourceX;
-            temp.SourceY = SourceY;
-            temp.SourceWidth = SourceWidth;
-            temp.SourceHeight = SourceHeight;
-            temp.Alpha = Alpha;
-            temp.BlackLevel = BlackLevel;
-            temp.Selected = Selected;
-            temp.FlippedHorizontal = FlippedHorizontal;
-            temp.LockAspectRatio = LockAspectRatio;
-            temp.ImageName = ImageName;
+            clone.ScalePixelsWidth = ScalePixelsWidth;
+            clone.ScalePixelsHeight = ScalePixelsHeight;
+            clone.SourceX = SourceX;
+            clone.SourceY = SourceY;
+            clone.SourceWidth = SourceWidth;
+            clone.SourceHeight = SourceHeight;
+            clone.Alpha = Alpha;
+            clone.BlackLevel = BlackLevel;
+            clone.Selected = Selected;
+            clone.FlippedHorizontal = FlippedHorizontal;
+            clone.LockAspectRatio = LockAspectRatio;
+            clone.ImageName = ImageName;
 
-            return temp;
+            return clone;
         }
 
         #endregion

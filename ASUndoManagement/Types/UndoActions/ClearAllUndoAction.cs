@@ -38,8 +38,8 @@ namespace ASUndoManagement.Types.UndoActions
         public override void Redo()
         {
             List<IOverlay> overlays = new List<IOverlay>();
-            IAlignmentArea modelSheet = (IAlignmentArea)ReferenceObject;
-            foreach (IOverlay o in modelSheet.Overlays)
+            IAlignmentArea area = (IAlignmentArea)ReferenceObject;
+            foreach (IOverlay o in area.Overlays)
             {
                 overlays.Add(o);
             }
@@ -47,9 +47,9 @@ namespace ASUndoManagement.Types.UndoActions
             // Undo can restore them.
             PreviousValue = overlays;
             NewValue = overlays;
-            modelSheet.ClearAll();
+            area.ClearAll();
             // Redo relies on Undo having run first to set nextMaskOverlay.
-            modelSheet.MaskOverlay = this.nextMaskOverlay;
+            area.MaskOverlay = this.nextMaskOverlay;
             ClearAllUndoActionRedo();
         }
 

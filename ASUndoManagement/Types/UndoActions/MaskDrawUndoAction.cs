@@ -27,7 +27,7 @@ namespace ASUndoManagement.Types.UndoActions
             DrawMask((int)NewValue);
         }
 
-        private void DrawMask(int num)
+        private void DrawMask(int layerCount)
         {
             IMaskOverlay mask = (ReferenceObject as IAlignmentArea).MaskOverlay;
             using (Graphics g = Graphics.FromImage(mask.OverlayImage))
@@ -37,7 +37,7 @@ namespace ASUndoManagement.Types.UndoActions
                 g.CompositingMode = CompositingMode.SourceCopy;
                 g.Clear(Color.Transparent);
                 // The count must not exceed the number of layers, or indexing fails.
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < layerCount; i++)
                 {
                     int weight = mask.Layers[i].Weight;
                     Color color = mask.Layers[i].Color;
@@ -54,15 +54,15 @@ namespace ASUndoManagement.Types.UndoActions
                     using (SolidBrush brush = new SolidBrush(color))
                     for (int u = 0; u < mask.Layers[i].Points.Count(); u++)
                     {
-                        if (mask.Layers[i].Shape == MaskShape.Ellispse)
+                        if (mask.Layers[i].Shape == MaskShape.Ellipse)
                             g.FillEllipse(brush, mask.Layers[i].Points[u].X - weight / 2, mask.Layers[i].Points[u].Y - weight / 2, weight, weight);
-                        else if (mask.Layers[i].Shape == MaskShape.Rectangular)
+                        else if (mask.Layers[i].Shape == MaskShape.Rectangle)
                             g.FillRectangle(brush, mask.Layers[i].Points[u].X - weight / 2, mask.Layers[i].Points[u].Y - weight / 2, weight, weight);
                     }
                 }
             }
             // The visible layer count is stored so that later drawing continues from here.
-            mask.ViewCounter = num;
+            mask.ViewCounter = layerCount;
             (ReferenceObject as IAlignmentArea).DeselectOverlay((ReferenceObject as IAlignmentArea).GetSelectedOverlay());
         }
 

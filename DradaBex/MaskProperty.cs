@@ -47,7 +47,7 @@ namespace DradaBex
 
             this.selectedMode = MaskMode.Add;
             this.selectedWeight = 0.15f;
-            this.selectedShape = MaskShape.rectangle;
+            this.selectedShape = MaskShape.Rectangle;
             this.selectedColor = Color.Black;
         }
         /// <summary>
@@ -60,12 +60,12 @@ namespace DradaBex
 
             // The weights 0.15, 0.3 and 0.45 must match those the size click handlers assign, or
             // an icon would show a different size than the brush it selects.
-            DrawButtonImage(CustomButtonSmallSquare, MaskShape.rectangle, 0.15f);
-            DrawButtonImage(CustomButtonSmallRound, MaskShape.oval, 0.15f);
-            DrawButtonImage(CustomButtonMiddleSquare, MaskShape.rectangle, 0.3f);
-            DrawButtonImage(CustomButtonMiddleRound, MaskShape.oval, 0.3f);
-            DrawButtonImage(CustomButtonLargeSquare, MaskShape.rectangle, 0.45f);
-            DrawButtonImage(CustomButtonLargeRound, MaskShape.oval, 0.45f);
+            DrawButtonImage(CustomButtonSmallSquare, MaskShape.Rectangle, 0.15f);
+            DrawButtonImage(CustomButtonSmallRound, MaskShape.Ellipse, 0.15f);
+            DrawButtonImage(CustomButtonMiddleSquare, MaskShape.Rectangle, 0.3f);
+            DrawButtonImage(CustomButtonMiddleRound, MaskShape.Ellipse, 0.3f);
+            DrawButtonImage(CustomButtonLargeSquare, MaskShape.Rectangle, 0.45f);
+            DrawButtonImage(CustomButtonLargeRound, MaskShape.Ellipse, 0.45f);
         }
         /// <summary>
         /// Replaces the button's image with a black outline of the brush, centred in the button.
@@ -87,14 +87,14 @@ namespace DradaBex
                 float y = (button.Height - shapeHeight) / 2;
                 switch (shape)
                 {
-                    case MaskShape.oval:
+                    case MaskShape.Ellipse:
                         // Anti-aliasing is set only for the ellipse, so square outlines are drawn
                         // unsmoothed.
                         g.SmoothingMode = SmoothingMode.AntiAlias;
                         // The int casts truncate, so 37.5 becomes 37 and 5.25 becomes 5.
                         g.DrawEllipse(pen, new Rectangle((int)x, (int)y, (int)shapeWidth, (int)shapeHeight));
                         break;
-                    case MaskShape.rectangle:
+                    case MaskShape.Rectangle:
                         g.DrawRectangle(pen, new Rectangle((int)x, (int)y, (int)shapeWidth, (int)shapeHeight));
                         break;
                 }
@@ -184,7 +184,7 @@ namespace DradaBex
                 CustomButtonSmallRound.Selected = false;
                 CustomButtonMiddleRound.Selected = false;
                 CustomButtonLargeRound.Selected = false;
-                this.selectedShape = MaskShape.rectangle;
+                this.selectedShape = MaskShape.Rectangle;
                 this.selectedWeight = 0.15f;
             }
             if (CustomButtonSmallSquareClick != null) CustomButtonSmallSquareClick(sender, e);
@@ -202,7 +202,7 @@ namespace DradaBex
                 CustomButtonSmallRound.Selected = false;
                 CustomButtonMiddleRound.Selected = false;
                 CustomButtonLargeRound.Selected = false;
-                this.selectedShape = MaskShape.rectangle;
+                this.selectedShape = MaskShape.Rectangle;
                 this.selectedWeight = 0.3f;
             }
             if (CustomButtonMiddleSquareClick != null) CustomButtonMiddleSquareClick(sender, e);
@@ -220,7 +220,7 @@ namespace DradaBex
                 CustomButtonSmallRound.Selected = false;
                 CustomButtonMiddleRound.Selected = false;
                 CustomButtonLargeRound.Selected = false;
-                this.selectedShape = MaskShape.rectangle;
+                this.selectedShape = MaskShape.Rectangle;
                 this.selectedWeight = 0.45f;
             }
             if (CustomButtonLargeSquareClick != null) CustomButtonLargeSquareClick(sender, e);
@@ -238,7 +238,7 @@ namespace DradaBex
                 CustomButtonSmallRound.Selected = true;
                 CustomButtonMiddleRound.Selected = false;
                 CustomButtonLargeRound.Selected = false;
-                this.selectedShape = MaskShape.oval;
+                this.selectedShape = MaskShape.Ellipse;
                 this.selectedWeight = 0.15f;
             }
             if (CustomButtonSmallRoundClick != null) CustomButtonSmallRoundClick(sender, e);
@@ -256,7 +256,7 @@ namespace DradaBex
                 CustomButtonSmallRound.Selected = false;
                 CustomButtonMiddleRound.Selected = true;
                 CustomButtonLargeRound.Selected = false;
-                this.selectedShape = MaskShape.oval;
+                this.selectedShape = MaskShape.Ellipse;
                 this.selectedWeight = 0.3f;
             }
             if (CustomButtonMiddleRoundClick != null) CustomButtonMiddleRoundClick(sender, e);
@@ -274,7 +274,7 @@ namespace DradaBex
                 CustomButtonSmallRound.Selected = false;
                 CustomButtonMiddleRound.Selected = false;
                 CustomButtonLargeRound.Selected = true;
-                this.selectedShape = MaskShape.oval;
+                this.selectedShape = MaskShape.Ellipse;
                 this.selectedWeight = 0.45f;
             }
             if (CustomButtonLargeRoundClick != null) CustomButtonLargeRoundClick(sender, e);

@@ -32,7 +32,7 @@ namespace AccuLine
 
         void Preview_Load(object sender, EventArgs e)
         {
-            float bairitsu = 0;
+            float scale = 0;
             Size displayImageSize;
             Point drawPoint;
 
@@ -41,34 +41,34 @@ namespace AccuLine
             // keeps scale 1.
             if (previewImage.Width > this.PictureBoxPreview.Width && previewImage.Height <= this.PictureBoxPreview.Height)
             {
-                bairitsu = (float)this.PictureBoxPreview.Width / (float)previewImage.Width;
+                scale = (float)this.PictureBoxPreview.Width / (float)previewImage.Width;
             }
             else if (previewImage.Width <= this.PictureBoxPreview.Width && previewImage.Height > this.PictureBoxPreview.Height)
             {
-                bairitsu = (float)this.PictureBoxPreview.Height / (float)previewImage.Height;
+                scale = (float)this.PictureBoxPreview.Height / (float)previewImage.Height;
             }
             else if (previewImage.Width > this.PictureBoxPreview.Width && previewImage.Height > this.PictureBoxPreview.Height)
             {
-                float bairitsuWidth = (float)this.PictureBoxPreview.Width / (float)previewImage.Width;
-                float bairitsuHeight = (float)this.PictureBoxPreview.Height / (float)previewImage.Height;
+                float scaleWidth = (float)this.PictureBoxPreview.Width / (float)previewImage.Width;
+                float scaleHeight = (float)this.PictureBoxPreview.Height / (float)previewImage.Height;
 
                 // Take the smaller factor so both sides fit. For example, 1000x500 into 400x300
                 // gives 0.4 against 0.6, so 0.4 and a 400x200 image.
-                if (bairitsuWidth > bairitsuHeight)
+                if (scaleWidth > scaleHeight)
                 {
-                    bairitsu = bairitsuHeight;
+                    scale = scaleHeight;
                 }
                 else
                 { 
-                    bairitsu = bairitsuWidth;
+                    scale = scaleWidth;
                 }
             }
             else
             {
-                bairitsu = 1;
+                scale = 1;
             }
 
-            displayImageSize = new Size((int)(previewImage.Width * bairitsu), (int)(previewImage.Height * bairitsu));
+            displayImageSize = new Size((int)(previewImage.Width * scale), (int)(previewImage.Height * scale));
             // Centre the image in the box: 400x200 inside 400x300 is drawn at (0, 50).
             drawPoint = new Point((this.PictureBoxPreview.Width / 2) - (displayImageSize.Width / 2), (this.PictureBoxPreview.Height / 2) - (displayImageSize.Height / 2));
 
